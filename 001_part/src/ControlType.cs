@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// Serialized by number, so reordering changes stored choices.
+/// </summary>
+[Serializable]
+public enum ControlType{
+	TouchScreen,
+	Tilt
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. Attaching it adds no behaviour.
+/// </summary>
+public class AnimationInitializer : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// One point of the speed-to-chance line used by obstacles.
+/// </summary>
+public class SpeedVsProb : MonoBehaviour
+{
+    public float speed;
+    public float probabilityOfAppeareance;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class NGUIHandler : MonoBehaviour {
+	// Use this for initialization
+	public virtual void Start () {	
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		
+	}
+	
+	/// <summary>
+	/// Relies on a "loginFB" receiver on the main camera; SendMessage logs an error if no component
+	/// there handles it.
+	/// </summary>
+	public virtual void CallFacebook() {
+		Debug.Log("Calling FB!");
+		Camera.main.SendMessage("loginFB");
+	}
+	
+	public virtual void Main() {}
+}
