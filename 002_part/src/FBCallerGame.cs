@@ -1,4 +1,3 @@
-using StateMachine.Game;
 using System.Collections.Generic;
 using Facebook;
 using Facebook.MiniJSON;

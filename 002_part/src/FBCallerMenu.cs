@@ -1,4 +1,3 @@
-using StateMachine.Game;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.MiniJSON;

@@ -15,7 +15,7 @@ public class SplashScreen : MonoBehaviour {
 	public void LaunchMenu(){
 		
 		// The name must match a scene in the build settings exactly.
-		Application.LoadLevel("Panda 0 - Main_menu");
+		Application.LoadLevel("Panda 1 - Main_menu");
        
 	}
 }

@@ -98,7 +98,7 @@ public class ButtonScript : MonoBehaviour
 						// normal look.
 						switch (keyString) {
 						case "play":
-								Application.LoadLevel ("race");
+								Application.LoadLevel ("Panda 2 - Race");
 								break;
 						case "settings":
 								break;

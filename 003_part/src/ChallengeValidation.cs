@@ -40,14 +40,14 @@ public class ChallengeValidation : MonoBehaviour
 
             // The difficulty is set from this challenge's reward before the validation is called,
             // so the check runs at that challenge's level.
-            ICallable v_validation = ch.getValidation();
+            System.Func<bool> v_validation = ch.getValidation();
             UnityRuntimeServices.Update(iterator, ch);
             ChallengesValidations.SetDifficulty(ch.reward);
             UnityRuntimeServices.Update(iterator, ch);
 
             // Each passed challenge starts a coroutine that selects its replacement; i counts the
             // passes but is never read.
-            if (RuntimeServices.ToBool(v_validation.Call(new object[0])))
+            if (v_validation())
             {
                 coinsSaved = true;
                 StartCoroutine_Auto(chList.SelectNewChallenge(ch.getFullId()));

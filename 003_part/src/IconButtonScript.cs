@@ -78,7 +78,7 @@ public class IconButtonScript : MonoBehaviour
             string key = keyString;
             if (key == "play")
             {
-                Application.LoadLevel("race");
+                Application.LoadLevel("Panda 2 - Race");
             }
             else if (key == "settings")
             {

@@ -19,7 +19,7 @@ public class RetryLevel : MonoBehaviour
 		}
 
 		public virtual void OnMouseDown(){
-				Application.LoadLevel ("race");
+				Application.LoadLevel ("Panda 2 - Race");
 		}
 	
 }

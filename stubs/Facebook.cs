@@ -1,0 +1,200 @@
+// Stand-in for the Facebook Unity SDK (sign-in and Graph API service, not rebuilt): FB logs in a local
+// user, keeps posted scores in memory and answers the game's Graph queries in the JSON shapes its code
+// parses; feeds and app requests are recorded and answered at once.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.Json;
+using Facebook;
+
+namespace Facebook
+{
+	public delegate void FacebookDelegate(FBResult result);
+	public delegate void InitDelegate();
+	public delegate void HideUnityDelegate(bool isUnityShown);
+
+	public enum HttpMethod { GET, POST, DELETE }
+}
+
+public class FBResult
+{
+	public string Text { get; private set; }
+	public string Error { get; private set; }
+
+	public FBResult(string text, string error = null)
+	{
+		Text = text;
+		Error = error;
+	}
+}
+
+public static class FB
+{
+	// Settings of the local stand-in user (tests and hosts may change them).
+	public static string LocalUserId = "local-user";
+	public static string LocalUserName = Environment.GetEnvironmentVariable("FB_LOCAL_USER_NAME") ?? "Player";
+	public static List<string> FriendIds = new List<string> { "friend-1", "friend-2", "friend-3" };
+	public static string AppId = "local-app";
+
+	public class FeedRecord
+	{
+		public string ToId, Link, LinkName, LinkCaption, LinkDescription, Picture, MediaSource, ActionName, ActionLink, Reference;
+	}
+
+	public class AppRequestRecord
+	{
+		public string Message, Data, Title;
+		public string[] To, ExcludeIds;
+		public int? MaxRecipients;
+	}
+
+	// What the game asked for, newest last, for tests to read.
+	public static readonly List<FeedRecord> Feeds = new List<FeedRecord>();
+	public static readonly List<AppRequestRecord> AppRequests = new List<AppRequestRecord>();
+
+	private class StoredScore
+	{
+		public string UserName;
+		public double Score;
+	}
+
+	// Posted scores by user id.
+	private static readonly Dictionary<string, StoredScore> scores = new Dictionary<string, StoredScore>();
+
+	public static bool IsLoggedIn { get; private set; }
+	public static string UserId { get { return IsLoggedIn ? LocalUserId : string.Empty; } }
+	public static string AccessToken { get { return IsLoggedIn ? "local-access-token" : string.Empty; } }
+
+	/// <summary>Test hook: logs out and forgets stored scores, feeds and app requests.</summary>
+	public static void Reset()
+	{
+		IsLoggedIn = false;
+		scores.Clear();
+		Feeds.Clear();
+		AppRequests.Clear();
+	}
+
+	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
+	{
+		UnityEngine.Debug.Log("FB.Init");
+		if (onInitComplete != null)
+			onInitComplete();
+	}
+
+	public static void Login(string scope = "", FacebookDelegate callback = null)
+	{
+		IsLoggedIn = true;
+		UnityEngine.Debug.Log("FB.Login as " + LocalUserId + " (" + LocalUserName + "), scope " + scope);
+		Answer(callback, Json(new Dictionary<string, object> {
+			{ "is_logged_in", true }, { "user_id", UserId }, { "access_token", AccessToken } }));
+	}
+
+	public static void Logout()
+	{
+		IsLoggedIn = false;
+	}
+
+	/// <summary>Answers "/me?fields=...", GET "/{user}/scores", POST "/{user}/scores" (score in the
+	/// form or the query string) and GET "/{app}/scores"; any other query gets an error.</summary>
+	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
+	{
+		UnityEngine.Debug.Log("FB.API " + method + " " + query);
+		string path = query, args = string.Empty;
+		int q = query.IndexOf('?');
+		if (q >= 0)
+		{
+			path = query.Substring(0, q);
+			args = query.Substring(q + 1);
+		}
+		List<string> parts = path.Trim('/').Split('/').ToList();
+		if (parts.Count > 0 && parts[0].StartsWith("v") && parts[0].Length > 1 && char.IsDigit(parts[0][1]))
+			parts.RemoveAt(0);	// version prefix, e.g. v2.0
+		string node = parts.Count > 0 ? parts[0] : string.Empty;
+		string edge = parts.Count > 1 ? parts[1] : string.Empty;
+		if (node == "me")
+			node = LocalUserId;
+
+		if (edge == string.Empty && node == LocalUserId && method == HttpMethod.GET)
+		{
+			var friends = FriendIds.Select(id => (object)new Dictionary<string, object> { { "id", id }, { "first_name", id } }).ToList();
+			Answer(callback, Json(new Dictionary<string, object> {
+				{ "id", LocalUserId }, { "name", LocalUserName },
+				{ "friends", new Dictionary<string, object> { { "data", friends } } } }));
+		}
+		else if (edge == "scores" && method == HttpMethod.POST)
+		{
+			string text = null;
+			if (formData == null || !formData.TryGetValue("score", out text))
+				text = QueryValue(args, "score");
+			double score;
+			if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out score))
+			{
+				Answer(callback, null, "Missing or bad score: " + text);
+				return;
+			}
+			scores[node] = new StoredScore { UserName = node == LocalUserId ? LocalUserName : node, Score = score };
+			Answer(callback, Json(new Dictionary<string, object> { { "success", true } }));
+		}
+		else if (edge == "scores" && method == HttpMethod.GET)
+		{
+			var entries = scores.Where(s => node == AppId || s.Key == node)
+				.OrderByDescending(s => s.Value.Score)
+				.Select(s => (object)new Dictionary<string, object> {
+					{ "score", s.Value.Score },
+					{ "user", new Dictionary<string, object> { { "id", s.Key }, { "name", s.Value.UserName } } } })
+				.ToList();
+			Answer(callback, Json(new Dictionary<string, object> { { "data", entries } }));
+		}
+		else
+			Answer(callback, null, "Unsupported query in the Facebook stand-in: " + method + " " + query);
+	}
+
+	public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "",
+		string linkDescription = "", string picture = "", string mediaSource = "", string actionName = "",
+		string actionLink = "", string reference = "", Dictionary<string, string[]> properties = null,
+		FacebookDelegate callback = null)
+	{
+		Feeds.Add(new FeedRecord {
+			ToId = toId, Link = link, LinkName = linkName, LinkCaption = linkCaption, LinkDescription = linkDescription,
+			Picture = picture, MediaSource = mediaSource, ActionName = actionName, ActionLink = actionLink, Reference = reference });
+		UnityEngine.Debug.Log("FB.Feed: " + linkDescription);
+		Answer(callback, Json(new Dictionary<string, object> { { "id", LocalUserId + "_" + Feeds.Count } }));
+	}
+
+	/// <summary>Answers {"request":"...","to":[...]} with the given recipients, or FriendIds.</summary>
+	public static void AppRequest(string message, string[] to = null, List<object> filters = null,
+		string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "",
+		FacebookDelegate callback = null)
+	{
+		AppRequests.Add(new AppRequestRecord {
+			Message = message, To = to, ExcludeIds = excludeIds, MaxRecipients = maxRecipients, Data = data, Title = title });
+		UnityEngine.Debug.Log("FB.AppRequest: " + message);
+		Answer(callback, Json(new Dictionary<string, object> {
+			{ "request", "request-" + AppRequests.Count }, { "to", (to ?? FriendIds.ToArray()).ToList() } }));
+	}
+
+	private static void Answer(FacebookDelegate callback, string text, string error = null)
+	{
+		if (error != null)
+			UnityEngine.Debug.Log("FB error: " + error);
+		if (callback != null)
+			callback(new FBResult(text, error));
+	}
+
+	private static string Json(object value)
+	{
+		return JsonSerializer.Serialize(value);
+	}
+
+	private static string QueryValue(string args, string key)
+	{
+		foreach (string pair in args.Split('&'))
+		{
+			int eq = pair.IndexOf('=');
+			if (eq > 0 && pair.Substring(0, eq) == key)
+				return Uri.UnescapeDataString(pair.Substring(eq + 1));
+		}
+		return null;
+	}
+}
