@@ -131,8 +131,6 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
-		void OnEnable() { if (playOnAwake && clip != null) isPlaying = true; }
-		void OnDisable() { isPlaying = false; }
 	}
 	public class AudioListener : Behaviour { public static float volume = 1f; public static bool pause; }
 

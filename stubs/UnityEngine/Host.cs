@@ -221,7 +221,8 @@ namespace UnityEngine
 		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (Component c in go.components.ToList())
+			// Unity sends no message to an inactive object.
+			if (go.activeInHierarchy) foreach (Component c in go.components.ToList())
 				if (!c.destroyed && (!(c is MonoBehaviour) || Find(c.GetType(), name, hasArg, arg) != null))
 					received |= Call(c, name, arg, hasArg);
 			if (!received && options == SendMessageOptions.RequireReceiver)

@@ -126,7 +126,7 @@ namespace UnityEngine
 				if (inv.at > Time.time + 1e-5f || !invokes.Contains(inv)) continue;
 				invokes.Remove(inv);
 				if (inv.repeat > 0) invokes.Add((inv.name, inv.at + inv.repeat, inv.repeat));
-				if (enabled && gameObject.activeInHierarchy) Messages.Call(this, inv.name);
+				if (gameObject.activeInHierarchy) Messages.Call(this, inv.name);
 			}
 		}
 
