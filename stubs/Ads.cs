@@ -1,6 +1,6 @@
 // Stand-in for the rewarded-video ad services Unity Ads, Vungle and Chartboost (not rebuilt): a video
-// is always ready and, when shown, finishes at once as watched, calling back through each SDK's
-// callback or events.
+// is always ready and, when shown, finishes at once as watched (Unity Ads on the next frame), calling back
+// through each SDK's callback or events.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,11 +37,26 @@ namespace UnityEngine.Advertisements
 			return true;
 		}
 
+		/// <summary>The video plays for one frame, as a real one runs on while the game goes on, then reports
+		/// its result.</summary>
 		public static void Show(string zoneId = null, ShowOptions options = null)
 		{
-			Debug.Log("Advertisement.Show " + zoneId + " -> " + NextResultForTest);
+			ShowResult result = NextResultForTest;
+			Debug.Log("Advertisement.Show " + zoneId + " -> " + result);
 			if (options != null && options.resultCallback != null)
-				options.resultCallback(NextResultForTest);
+				new GameObject("AdVideo").AddComponent<AdVideo>().onEnd = () => options.resultCallback(result);
+		}
+	}
+
+	/// <summary>The video on screen: it ends, and calls back, on its first frame.</summary>
+	public class AdVideo : MonoBehaviour
+	{
+		internal Action onEnd;
+
+		void Update()
+		{
+			Destroy(gameObject);
+			onEnd();
 		}
 	}
 }

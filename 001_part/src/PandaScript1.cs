@@ -124,6 +124,7 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
             else {
                 this.DetectTouchEvent();
             }
+            this.DetectKeyboardInput();
             if ((RunningEffect.isGameRunning() == true)) {
                 this.Move();
                 this.CheckPandaBorders();

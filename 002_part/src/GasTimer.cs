@@ -57,7 +57,7 @@ public class GasTimer : MonoBehaviour {
 			float minWDecimals = 5.0f - float.Parse(now.Subtract (then).TotalMinutes+"");
 			float enteros = Mathf.Floor(minWDecimals);
 			float decimales = minWDecimals - enteros;
-			float segundos = Mathf.Round (decimales*60);
+			float segundos = Mathf.Floor (decimales*60);
 			string strSec = (segundos.ToString().Length < 2)? "0"+segundos : segundos+"";
 			label.text = enteros + ":" +strSec;
 			yield return new WaitForSeconds (1);
@@ -81,7 +81,7 @@ public class GasTimer : MonoBehaviour {
 			PlayerPrefs.SetString("ks_gas_time",  System.DateTime.Now + "");
 			string timeSaved = PlayerPrefs.GetString("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = System.DateTime.Parse (timeSaved);
-		} else {
+		} else if (hitMax) {
 			label.text = "";
 			if (labelBelow.activeSelf) {
 				labelBelow.SetActive(false);

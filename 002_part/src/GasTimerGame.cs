@@ -64,6 +64,7 @@ public class GasTimerGame : MonoBehaviour
 			float enteros = Mathf.Floor(minWDecimals);
 			float decimales = minWDecimals - enteros;
 			float segundos = Mathf.Round((decimales * 60));
+			if(segundos == 60) { enteros++; segundos = 0; }
 			
 			
 			// Pads single-digit seconds to two characters.

@@ -104,9 +104,8 @@ public class LifeScript : MonoBehaviour
 
 	public void SetMaxLife()
 	{
-		// The loop runs from activeHearts up to and including maxHearts, so it calls AddHeart
-		// maxHearts - activeHearts + 1 times.
-		for(int i = activeHearts; i <= maxHearts; i ++)
+		// Calls AddHeart maxHearts - activeHearts times, filling the bar.
+		for(int i = activeHearts; i < maxHearts; i ++)
 		{
 			AddHeart(1);
 		}

@@ -12,12 +12,12 @@ public class NGUIHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Relies on a "loginFB" receiver on the main camera; SendMessage logs an error if no component
+	/// Relies on a "LoginFB" receiver on the main camera; SendMessage logs an error if no component
 	/// there handles it.
 	/// </summary>
 	public virtual void CallFacebook() {
 		Debug.Log("Calling FB!");
-		Camera.main.SendMessage("loginFB");
+		Camera.main.SendMessage("LoginFB");
 	}
 	
 	public virtual void Main() {}

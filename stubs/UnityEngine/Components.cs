@@ -89,6 +89,8 @@ namespace UnityEngine
 		public TextAlignment alignment;
 	}
 	public class GUIText : Behaviour { public string text = ""; public Color color = Color.white; }
+	/// <summary>The glow around an object; Unity keeps the type internal and scripts reach it by name ("Halo").</summary>
+	public class Halo : Behaviour { }
 
 	public class Animator : Behaviour
 	{

@@ -31,7 +31,9 @@ namespace UnityEngine
 		/// <summary>Destroys every object and forgets the scenes, time, input and prefs loaded in memory.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToList()) go.destroyed = true;
+			// As when the player quits: scripts get OnDisable and OnDestroy (and drop their static event handlers).
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
+			foreach (GameObject go in objects.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); scenes.Clear(); sceneOrder.Clear(); pendingDestroy.Clear();
 			nextScene = null; CurrentScene = ""; CurrentSceneIndex = -1; FrameCount = 0; QuitRequested = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics2D.Reset(); Camera.ResetMain();
@@ -173,6 +175,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours) if (Runs(mb) && mb.started) Messages.Call(mb, "LateUpdate");
 			foreach (var d in pendingDestroy.Where(p => p.at <= Time.time).ToList()) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
+			PlayerPrefs.Flush();
 			if (nextScene != null) { string s = nextScene; nextScene = null; LoadScene(s); }
 		}
 		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
@@ -184,7 +187,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>What a tap on an NGUI object does: OnClick to its components.</summary>
-		public static void Click(GameObject go) { go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); }
+		/// A disabled collider takes no tap.
+		public static void Click(GameObject go)
+		{
+			Collider c = go.GetComponent<Collider>();
+			if (c == null || c.enabled) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	/// <summary>Unity's script messages, found by name on any component's public or private methods.</summary>

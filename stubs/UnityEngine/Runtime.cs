@@ -122,6 +122,7 @@ namespace UnityEngine
 		static Dictionary<string, object> Store()
 		{
 			if (values != null && loadedFrom == Host.PrefsPath) return values;
+			Flush();
 			values = new Dictionary<string, object>();
 			loadedFrom = Host.PrefsPath;
 			if (File.Exists(loadedFrom))
@@ -130,25 +131,31 @@ namespace UnityEngine
 						: p.Value.TryGetInt32(out int i) && !p.Value.GetRawText().Contains('.') ? (object)i : (object)(float)p.Value.GetDouble();
 			return values;
 		}
-		internal static void Reload() { values = null; }
+		static bool dirty;
+		static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (o, e) => Flush(); }
+		internal static void Reload() { Flush(); values = null; }
+		/// <summary>Writes what changed; the host calls it after each frame and at exit.</summary>
+		internal static void Flush() { if (dirty) Save(); }
 		public static void Save()
 		{
-			string dir = Path.GetDirectoryName(Path.GetFullPath(Host.PrefsPath));
-			Directory.CreateDirectory(dir);
-			File.WriteAllText(Host.PrefsPath, JsonSerializer.Serialize(Store()));
+			if (values == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedFrom)));
+			File.WriteAllText(loadedFrom, JsonSerializer.Serialize(values));
+			dirty = false;
 		}
-		static void Set(string key, object v) { Store()[key] = v; Save(); }
+		static void Set(string key, object v) { Store()[key] = v; dirty = true; }
 		static T Get<T>(string key, T fallback) { object v; return Store().TryGetValue(key, out v) && v is T ? (T)v : fallback; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
+		// A whole float comes back from the file as a number without a point (90f is saved as 90), read as an int.
+		public static float GetFloat(string key, float defaultValue = 0f) { object v; return Store().TryGetValue(key, out v) && v is int ? (int)v : Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Store().ContainsKey(key); }
-		public static void DeleteKey(string key) { Store().Remove(key); Save(); }
-		public static void DeleteAll() { Store().Clear(); Save(); }
+		public static void DeleteKey(string key) { Store().Remove(key); dirty = true; }
+		public static void DeleteAll() { Store().Clear(); dirty = true; }
 	}
 
 	/// <summary>Reads Resources/ next to the program: a path names a file without its extension.</summary>
