@@ -103,7 +103,6 @@ public static class MenuShop
 		for (int i = 0; i < parts.Length; i++)
 		{
 			UIButton icon = Button(parts[i] + "Icon", group.transform, "icon_" + parts[i].ToLower());
-			icon.gameObject.AddComponent<BoxCollider>();
 			group.icons[i] = icon.gameObject.AddComponent<CustomizationScroll>();
 			group.icons[i].iconManager = group;
 			icon.onClick = Scenes.Calls(group.icons[i], "SimulateOnSelect");

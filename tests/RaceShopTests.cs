@@ -67,6 +67,7 @@ public class RaceShopTests : GameTest
 	public void ACoinPackBoughtInTheRaceEndsUnpaidWithOrderErrorAndNoCoins()
 	{
 		PlayerPrefs.SetInt("ks_coins", 50);
+		Load(Scenes.Menu); // The menu sets up billing first, as from the start; its handlers answer the race's purchases.
 		RideToGo();
 		CrashOut();
 		Click("CoinShopButton");

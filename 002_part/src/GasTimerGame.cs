@@ -63,8 +63,7 @@ public class GasTimerGame : MonoBehaviour
 			float minWDecimals = 5 - float.Parse("" + now.Subtract(then).TotalMinutes);
 			float enteros = Mathf.Floor(minWDecimals);
 			float decimales = minWDecimals - enteros;
-			float segundos = Mathf.Round((decimales * 60));
-			if(segundos == 60) { enteros++; segundos = 0; }
+			float segundos = Mathf.Floor((decimales * 60));
 			
 			
 			// Pads single-digit seconds to two characters.

@@ -154,8 +154,6 @@ public class UnibillPurchaseGame : MonoBehaviour {
 	private void onFailed(PurchaseFailedEvent e) {
         Debug.Log("Purchase failed: " + e.PurchasedItem.Id);
         Debug.Log(e.Reason);
-        status = GameObject.FindGameObjectWithTag("Message").GetComponent<LabelManager>();
-        status.UpdateLabel("order_error");
     }
 
 }
