@@ -1,5 +1,5 @@
 // Stand-in for the Boo / UnityScript runtime helpers (UnityScript.Lang.Array, UnityRuntimeServices,
-// Boo.Lang.Runtime.RuntimeServices, Boo.Lang.ICallable) that the converted UnityScript files call.
+// Boo.Lang.Runtime.RuntimeServices) that the converted UnityScript files call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,31 +61,6 @@ namespace UnityScript.Lang
 	}
 }
 
-namespace Boo.Lang
-{
-	/// <summary>Boo's callable: in Boo an interface, here a class wrapping a delegate, because C# only
-	/// converts a delegate (such as Challenge's Func&lt;bool&gt;) implicitly to a class.</summary>
-	public class ICallable
-	{
-		private readonly Delegate target;
-
-		public ICallable(Delegate target)
-		{
-			this.target = target;
-		}
-
-		public object Call(object[] args)
-		{
-			return target.DynamicInvoke(args);
-		}
-
-		public static implicit operator ICallable(Delegate target)
-		{
-			return target == null ? null : new ICallable(target);
-		}
-	}
-}
-
 namespace Boo.Lang.Runtime
 {
 	/// <summary>Boo's dynamic operators: values are boxed, numbers compare by value, and "+" with a
@@ -141,19 +116,6 @@ namespace Boo.Lang.Runtime
 			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(toType))
 				return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
 			throw new InvalidCastException("Cannot coerce " + value.GetType() + " to " + toType);
-		}
-
-		public static bool ToBool(object value)
-		{
-			if (value == null)
-				return false;
-			if (value is bool)
-				return (bool)value;
-			if (IsNumber(value))
-				return Convert.ToDouble(value) != 0;
-			if (value is string)
-				return ((string)value).Length > 0;
-			return true;
 		}
 
 		private static string Text(object value)
