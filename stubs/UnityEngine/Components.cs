@@ -15,7 +15,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 	}
 	public class Sprite : Object
 	{
@@ -29,28 +28,21 @@ namespace UnityEngine
 	}
 	public class AudioClip : Object { public float length; }
 	public class Font : Object { }
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
-	public class RuntimeAnimatorController : Object { }
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
-		public Shader shader;
+		public Vector2 mainTextureOffset;
 		public Material() { }
 		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
-		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
-		public Vector2 GetTextureOffset(string property) { return mainTextureOffset; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material sharedMaterial;
-		public string sortingLayerName = "Default";
 		public int sortingOrder;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Material material
 		{
 			get { if (sharedMaterial == null) sharedMaterial = new Material { name = name }; return sharedMaterial; }
@@ -76,19 +68,13 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
 		public Font font;
 		public int fontSize;
-		public float characterSize = 1f;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 	}
-	public class GUIText : Behaviour { public string text = ""; public Color color = Color.white; }
 	/// <summary>The glow around an object; Unity keeps the type internal and scripts reach it by name ("Halo").</summary>
 	public class Halo : Behaviour { }
 
@@ -96,13 +82,10 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public float speed = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		/// <summary>The triggers set and not yet reset, in order (what an animation would react to).</summary>
 		public readonly List<string> triggers = new List<string>();
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
 		public void SetTrigger(string name) { if (!triggers.Contains(name)) triggers.Add(name); }
@@ -134,18 +117,15 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1f; public static bool pause; }
 
 	public class ParticleSystem : Component
 	{
 		bool playing, paused;
 		public float duration = 1f, startSpeed, startSize = 1f, startLifetime = 1f, emissionRate = 10f;
-		public Color startColor = Color.white;
 		public int maxParticles = 1000;
 		public bool loop = true, playOnAwake = true, enableEmission = true;
 		public bool isPlaying { get { return playing; } }
 		public bool isPaused { get { return paused; } }
-		public bool isStopped { get { return !playing && !paused; } }
 		public void Play() { playing = true; paused = false; }
 		public void Play(bool withChildren) { Play(); }
 		public void Stop() { playing = false; paused = false; }
@@ -161,7 +141,6 @@ namespace UnityEngine
 		static Camera cachedMain;
 		public bool orthographic = true;
 		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
-		public Color backgroundColor = Color.black;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main
@@ -179,8 +158,6 @@ namespace UnityEngine
 		}
 		internal static void ResetMain() { cachedMain = null; }
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 		public float aspect { get { return pixelRect.width / pixelRect.height; } }
 
 		// Orthographic mapping: the screen's height spans 2 * orthographicSize world units around the camera.
@@ -195,10 +172,9 @@ namespace UnityEngine
 			Rect r = pixelRect; Vector3 c = transform.position;
 			return new Vector3(r.x + r.width / 2f + (p.x - c.x) / UnitsPerPixel, r.y + r.height / 2f + (p.y - c.y) / UnitsPerPixel, p.z - c.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * pixelRect.width + pixelRect.x, p.y * pixelRect.height + pixelRect.y, p.z)); }
 	}
 
-	public static class QualitySettings { public static int vSyncCount = 1; public static int antiAliasing; }
+	public static class QualitySettings { public static int vSyncCount = 1; }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspectorAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeFieldAttribute : Attribute { }

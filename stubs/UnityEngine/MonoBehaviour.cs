@@ -8,8 +8,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public class YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal readonly float seconds;
@@ -30,9 +28,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, onEnabled, started;
 		readonly List<Coroutine> coroutines = new List<Coroutine>();
-		readonly List<(string name, float at, float repeat)> invokes = new List<(string, float, float)>();
-
-		public bool useGUILayout;
+		readonly List<(string name, float at)> invokes = new List<(string, float)>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Begin(routine, null); }
@@ -112,12 +108,8 @@ namespace UnityEngine
 				if (!co.done && !destroyed && gameObject.activeInHierarchy && Ready(co)) Advance(co);
 		}
 
-		public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add((methodName, Time.time + time, repeatRate)); }
+		public void Invoke(string methodName, float time) { invokes.Add((methodName, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.name == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.name == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
 
 		internal void RunInvokes()
 		{
@@ -125,7 +117,6 @@ namespace UnityEngine
 			{
 				if (inv.at > Time.time + 1e-5f || !invokes.Contains(inv)) continue;
 				invokes.Remove(inv);
-				if (inv.repeat > 0) invokes.Add((inv.name, inv.at + inv.repeat, inv.repeat));
 				if (gameObject.activeInHierarchy) Messages.Call(this, inv.name);
 			}
 		}

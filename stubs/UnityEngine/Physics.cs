@@ -20,14 +20,11 @@ namespace UnityEngine
 			velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
 		}
 		public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForce(force); }
-		public void AddTorque(float torque) { if (!isKinematic) angularVelocity += torque / mass * Time.fixedDeltaTime; }
-		public void MovePosition(Vector2 p) { transform.position = new Vector3(p.x, p.y, transform.position.z); }
-		public void Sleep() { velocity = Vector2.zero; angularVelocity = 0; }
 	}
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 	}
 
 	public struct ContactPoint2D

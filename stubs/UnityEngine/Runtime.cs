@@ -16,10 +16,8 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return Host.FrameCount; } }
 		internal static void Advance(float dt)
 		{
 			unscaledDeltaTime = dt; realtimeSinceStartup += dt;
@@ -33,8 +31,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 		public int tapCount;
 	}
@@ -45,15 +42,11 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 acceleration;
-		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled;
 
-		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 
 		// Host side.
 		public static void PressKey(KeyCode k) { held.Add(k); down.Add(k); }
@@ -87,7 +80,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 480, height = 800;
-		public static float dpi = 160;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
 	}
@@ -101,9 +93,7 @@ namespace UnityEngine
 		public static bool runInBackground;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor { get { return false; } }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string persistentDataPath { get { return Path.GetDirectoryName(Path.GetFullPath(Host.PrefsPath)); } }
 		public static int loadedLevel { get { return Host.CurrentSceneIndex; } }
 		public static string loadedLevelName { get { return Host.CurrentScene; } }
 		/// <summary>Loads the scene at the end of this frame, as Unity does.</summary>
@@ -208,7 +198,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild = true;
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
