@@ -24,12 +24,6 @@ public abstract class UITweener : MonoBehaviour
 	bool forward = true;
 	float waited;
 
-	public float tweenFactor
-	{
-		get { return factor; }
-		set { factor = Mathf.Clamp01(value); Sample(factor); }
-	}
-
 	protected abstract void Sample(float f);
 
 	void OnEnable()
