@@ -47,9 +47,9 @@ public static class IntroScene
 		sniper.panda = Art("Panda", shot, "panda_awake");
 		sniper.pandaShot = Scenes.Art("panda_shot");
 		sniper.pandaSleeping = Scenes.Art("panda_sleeping");
-		sniper.pandaFalling1 = Tween<TweenRotation>(sniper.panda.gameObject, 1f);
+		sniper.pandaFalling1 = Scenes.Tween<TweenRotation>(sniper.panda.gameObject, 1f);
 		sniper.pandaFalling1.to = new Vector3(0, 0, 90);
-		sniper.pandaFalling2 = Tween<TweenPosition>(sniper.panda.gameObject, 1f);
+		sniper.pandaFalling2 = Scenes.Tween<TweenPosition>(sniper.panda.gameObject, 1f);
 		sniper.pandaFalling2.to = new Vector3(0, -5, 0);
 		shot.actors = new[] { sniper.gameObject };
 		return shot;
@@ -75,9 +75,9 @@ public static class IntroScene
 		var change = Scenes.Add<Transformation>("Transformation", shot.transform);
 		change.lightning = Lightning(shot);
 		change.yellowBgGo = Art("YellowBackground", shot, "yellow_bg").gameObject;
-		Tween<TweenPosition>(change.yellowBgGo, 0.5f);
+		Scenes.Tween<TweenPosition>(change.yellowBgGo, 0.5f);
 		change.injectionGo = Art("Injection", shot, "injection").gameObject;
-		Tween<TweenPosition>(change.injectionGo, 0.5f).to = new Vector3(0, -1, 0);
+		Scenes.Tween<TweenPosition>(change.injectionGo, 0.5f).to = new Vector3(0, -1, 0);
 		change.panda = Art("PandaFace", shot, "").gameObject;
 		change.panda.AddComponent<UIPlayTween>();
 		change.pandaFaces = new[] { Scenes.Art("panda_transformed") };
@@ -97,10 +97,10 @@ public static class IntroScene
 		breakOut.panda = Art("Panda", shot, "panda_moto").gameObject;
 		breakOut.panda.SetActive(false);
 		breakOut.fader = Fader(shot);
-		breakOut.whiteScreen = Tween<TweenAlpha>(Scenes.Sprite("WhiteScreen", shot.transform, "white").gameObject, 0.5f);
+		breakOut.whiteScreen = Scenes.Tween<TweenAlpha>(Scenes.Sprite("WhiteScreen", shot.transform, "white").gameObject, 0.5f);
 		breakOut.whiteScreen.from = 0f;
 		breakOut.whiteScreen.to = 1f;
-		breakOut.tweener = Tween<TweenPosition>(breakOut.panda, 1f);
+		breakOut.tweener = Scenes.Tween<TweenPosition>(breakOut.panda, 1f);
 		breakOut.tweener.to = new Vector3(0, 2, 0);
 		breakOut.lightning = Lightning(shot);
 		shot.actors = new[] { breakOut.gameObject };
@@ -169,7 +169,7 @@ public static class IntroScene
 
 	static TweenAlpha Hider(UILabel label)
 	{
-		TweenAlpha fade = Tween<TweenAlpha>(label.gameObject, 0.5f);
+		TweenAlpha fade = Scenes.Tween<TweenAlpha>(label.gameObject, 0.5f);
 		fade.to = 0f;
 		return fade;
 	}
@@ -177,7 +177,7 @@ public static class IntroScene
 	/// <summary>The shot's black screen: it fades out when the shot starts and back in at its end.</summary>
 	static TweenAlpha Fader(Scene shot)
 	{
-		TweenAlpha fade = Tween<TweenAlpha>(Scenes.Sprite("Fader", shot.transform, "black").gameObject, 0.5f);
+		TweenAlpha fade = Scenes.Tween<TweenAlpha>(Scenes.Sprite("Fader", shot.transform, "black").gameObject, 0.5f);
 		fade.to = 0f;
 		return fade;
 	}
@@ -186,21 +186,12 @@ public static class IntroScene
 	static UIPlayTween Lightning(Scene shot)
 	{
 		GameObject flash = Scenes.Sprite("Lightning", shot.transform, "white").gameObject;
-		Tween<TweenAlpha>(flash, 0.3f).to = 0f;
+		Scenes.Tween<TweenAlpha>(flash, 0.3f).to = 0f;
 		flash.SetActive(false);
 		var play = shot.gameObject.AddComponent<UIPlayTween>();
 		play.tweenTarget = flash;
 		play.disableWhenFinished = AnimationOrTween.DisableCondition.DisableAfterForward;
 		return play;
-	}
-
-	/// <summary>A tween that waits, disabled, until the game's code plays it.</summary>
-	static T Tween<T>(GameObject go, float duration) where T : UITweener
-	{
-		T tween = go.AddComponent<T>();
-		tween.duration = duration;
-		tween.enabled = false;
-		return tween;
 	}
 
 	static SpriteRenderer Art(string name, Scene shot, string picture)

@@ -28,16 +28,16 @@ public static class MenuScene
 		var bars = Scenes.Add<GasBarsController>("GasBars", setup);
 		bars.bars = new UISprite[10];
 		for (int i = 0; i < bars.bars.Length; i++) bars.bars[i] = Scenes.Sprite("Bar" + (i + 1), bars.transform);
-		UIButton gasButton = Button("BuyGasButton", setup, "add_gas");
+		UIButton gasButton = Scenes.Button("BuyGasButton", setup, "add_gas");
 		var gasBar = Scenes.Add<GasBar>("GasBar", setup);
 		gasBar.gasBars = bars;
 		gasBar.button = gasButton.gameObject;
 		var timer = Scenes.Add<GasTimer>("GasTimer", setup);
 		timer.gasBar = gasBar;
 		timer.label = Scenes.Label("GasCountdown", timer.transform);
-		timer.labelBelow = Text("GasNext", timer.transform, "gas").gameObject;
+		timer.labelBelow = Scenes.Text("GasNext", timer.transform, "gas").gameObject;
 		timer.labelBelow.SetActive(false);
-		UIButton play = Button("PlayButton", setup, "play");
+		UIButton play = Scenes.Button("PlayButton", setup, "play");
 		play.onClick = Scenes.Calls(timer, "StartGame", play.gameObject.AddComponent<RetryLevel>(), "OnMouseDown");
 
 		// Buying gas with coins (the pop-up's accept), and the free refills offered in the same pop-up.
@@ -51,10 +51,10 @@ public static class MenuScene
 		buyGas.onPurchaseSuccess = Scenes.Calls(buyGas.purchase, "Terminate");
 		Transform window = buyGas.purchase.popUp.transform;
 		buyGas.itemPrice = Scenes.Label("GasPrice", window);
-		Button("LikeButton", window, "like", buyGas, "FacebookLikeRefill");
-		Button("RateButton", window, "rate", buyGas, "RateUs");
-		Button("VideoViewButton", window, "video_view", buyGas, "YoutubeViewRefill");
-		Button("WhatsAppButton", window, "whatsapp", buyGas, "WhatsappFriendInvite");
+		Scenes.Button("LikeButton", window, "like", buyGas, "FacebookLikeRefill");
+		Scenes.Button("RateButton", window, "rate", buyGas, "RateUs");
+		Scenes.Button("VideoViewButton", window, "video_view", buyGas, "YoutubeViewRefill");
+		Scenes.Button("WhatsAppButton", window, "whatsapp", buyGas, "WhatsappFriendInvite");
 		buyGas.inviter = Scenes.Add<ShareIntentCaller>("Inviter", ui);
 		buyGas.inviter.gameObject.AddComponent<LabelManager>();
 		buyGas.inviter.gas = buyGas;
@@ -76,7 +76,7 @@ public static class MenuScene
 		shower.icons = new IconManager[3];
 		for (int i = 0; i < 3; i++)
 		{
-			shower.labels[i] = Text("Challenge" + (i + 1), tab.transform, "");
+			shower.labels[i] = Scenes.Text("Challenge" + (i + 1), tab.transform, "");
 			shower.icons[i] = Scenes.Sprite("ChallengeIcon" + (i + 1), tab.transform).gameObject.AddComponent<IconManager>();
 			var discard = Scenes.Sprite("DiscardChallenge" + (i + 1), tab.transform, "discard").gameObject.AddComponent<ChallengeDiscarter>();
 			discard.type = i;
@@ -103,7 +103,7 @@ public static class MenuScene
 		controls.spriteEnabled = "controls_on";
 		controls.spriteDisabled = "controls_off";
 		controls.gameObject.AddComponent<UIButton>();
-		var controlLabel = Text("ControlLabel", settings, "").gameObject.AddComponent<ControlLabel>();
+		var controlLabel = Scenes.Text("ControlLabel", settings, "").gameObject.AddComponent<ControlLabel>();
 		var control = Scenes.Sprite("ControlType", settings).gameObject.AddComponent<ShowControls>();
 		control.keyString = "ks_control";
 		control.defaultDisabled = true;
@@ -151,29 +151,12 @@ public static class MenuScene
 		caller.popUp = window;
 		caller.titleKeyString = titleKey;
 		caller.messageKeyString = messageKey;
-		caller.titleContainer = Text(name + "Title", window.transform, titleKey);
-		caller.messageContainer = Text(name + "Message", window.transform, messageKey);
-		Button(name + "Accept", window.transform, "button_accept", caller, "Accept");
-		Button(name + "Cancel", window.transform, "button_cancel", caller, "Cancel");
+		caller.titleContainer = Scenes.Text(name + "Title", window.transform, titleKey);
+		caller.messageContainer = Scenes.Text(name + "Message", window.transform, messageKey);
+		Scenes.Button(name + "Accept", window.transform, "button_accept", caller, "Accept");
+		Scenes.Button(name + "Cancel", window.transform, "button_cancel", caller, "Cancel");
 		window.SetActive(false);
 		return caller;
-	}
-
-	/// <summary>A label that shows keyString's text in the saved language.</summary>
-	static LabelManager Text(string name, Transform parent, string keyString)
-	{
-		var text = Scenes.Label(name, parent).gameObject.AddComponent<LabelManager>();
-		text.keyString = keyString;
-		return text;
-	}
-
-	/// <summary>A tappable sprite whose onClick runs the calls (target, method, ...).</summary>
-	static UIButton Button(string name, Transform parent, string sprite, params object[] calls)
-	{
-		var button = Scenes.Sprite(name, parent, sprite).gameObject.AddComponent<UIButton>();
-		button.normalSprite = sprite;
-		button.onClick = Scenes.Calls(calls);
-		return button;
 	}
 
 	static CurrencyCount Counter(string name, Transform parent, CurrencyCount.CurrencyType type)

@@ -90,7 +90,7 @@ public static class MenuShop
 		login.caller = fb;
 		fb.loginButton = login.gameObject;
 		Transform freeGas = buyGas.purchase.popUp.transform;
-		Button("FacebookInviteButton", freeGas, "facebook", buyGas, "FacebookFriendInvite");
+		Scenes.Button("FacebookInviteButton", freeGas, "facebook", buyGas, "FacebookFriendInvite");
 		freeGas.Find("LikeButton").gameObject.AddComponent<FBLikeController>();
 
 		Scenes.Add<Initialization>("PlayGames", uiRoot);
@@ -102,19 +102,10 @@ public static class MenuShop
 		group.icons = new CustomizationScroll[parts.Length];
 		for (int i = 0; i < parts.Length; i++)
 		{
-			UIButton icon = Button(parts[i] + "Icon", group.transform, "icon_" + parts[i].ToLower());
+			UIButton icon = Scenes.Button(parts[i] + "Icon", group.transform, "icon_" + parts[i].ToLower());
 			group.icons[i] = icon.gameObject.AddComponent<CustomizationScroll>();
 			group.icons[i].iconManager = group;
 			icon.onClick = Scenes.Calls(group.icons[i], "SimulateOnSelect");
 		}
-	}
-
-	/// <summary>A tappable sprite whose onClick runs the calls (target, method, ...).</summary>
-	static UIButton Button(string name, Transform parent, string sprite, params object[] calls)
-	{
-		var button = Scenes.Sprite(name, parent, sprite).gameObject.AddComponent<UIButton>();
-		button.normalSprite = sprite;
-		button.onClick = Scenes.Calls(calls);
-		return button;
 	}
 }

@@ -122,7 +122,7 @@ public static class RaceScene
 			run.orthoSize = 6f;
 			cameraScript = cam.gameObject.AddComponent<CameraScript>();
 			cameraScript.run = run;
-			cameraScript.rotation = Tween<TweenRotation>(cam.gameObject, 5f);
+			cameraScript.rotation = Scenes.Tween<TweenRotation>(cam.gameObject, 5f);
 			cameraScript.zoomOut = 6f;
 			cameraScript.normalZoom = 5f;
 			cameraScript.ortho = Scenes.Add<UIPlayTween>("CameraZoom", world);
@@ -158,7 +158,7 @@ public static class RaceScene
 			score.triggerTurns = 400;
 			score.run = run;
 			score.stateManager = state;
-			score.scaleTween = Tween<TweenScale>(score.gameObject, 1f);
+			score.scaleTween = Scenes.Tween<TweenScale>(score.gameObject, 1f);
 			score.scaleTween.to = new Vector3(2f, 2f, 1f);
 
 			multiplier = Scenes.Label("Multiplier", ui).gameObject.AddComponent<MultiplierScript>();
@@ -176,7 +176,7 @@ public static class RaceScene
 			coins.tag = "CoinCounter";
 			coins.coins = coins.GetComponent<UILabel>();
 			coins.coinsEffect = coins.gameObject.AddComponent<ParticleSystem>();
-			coins.scaler = Tween<TweenScale>(coins.gameObject, 0.3f);
+			coins.scaler = Scenes.Tween<TweenScale>(coins.gameObject, 0.3f);
 
 			// The hearts: LifeScript copies "Heart" once per heart; the buy button sits after the last one.
 			life = Scenes.Sprite("LifeBar", ui).gameObject.AddComponent<LifeScript>();
@@ -185,7 +185,7 @@ public static class RaceScene
 			life.maxHearts = 5;
 			life.xOffset = 0.3f;
 			life.stateManager = tutorial;
-			Tween<TweenAlpha>(life.gameObject, 0.5f).from = 0f;
+			Scenes.Tween<TweenAlpha>(life.gameObject, 0.5f).from = 0f;
 			life.pandaTweener = life.gameObject.AddComponent<UIPlayTween>();
 			life.damageSparks = Scenes.Add<ParticleSystem>("DamageSparks", life.transform).gameObject;
 			life.damageSparks.SetActive(false);
@@ -213,8 +213,8 @@ public static class RaceScene
 			turboGauge.turbos = new[] { "turbo_0", "turbo_1", "turbo_2", "turbo_3", "turbo_4", "turbo_5" };
 			turboButton = Scenes.Sprite("TurboButton", ui, "turbo_button").gameObject.AddComponent<TurboTriggerer>();
 			turboButton.turboGUI = turboGauge;
-			turboButton.scale = Tween<TweenScale>(turboButton.gameObject, 0.5f);
-			turboButton.tweener = Tween<TweenTransform>(turboButton.gameObject, 0.5f);
+			turboButton.scale = Scenes.Tween<TweenScale>(turboButton.gameObject, 0.5f);
+			turboButton.tweener = Scenes.Tween<TweenTransform>(turboButton.gameObject, 0.5f);
 			turboButton.boostLabel = turboButton.gameObject.AddComponent<UIPlayTween>();
 			turboGauge.button = turboButton.gameObject.AddComponent<UIButton>();
 			turboGauge.collider = turboButton.gameObject.AddComponent<BoxCollider>();
@@ -430,15 +430,15 @@ public static class RaceScene
 		{
 			results = Scenes.Add<GUIBarEnabler>("Results", ui);
 			var panel = results.gameObject.AddComponent<TweenController>();
-			panel.position = Tween<TweenPosition>(results.gameObject, 0.5f);
+			panel.position = Scenes.Tween<TweenPosition>(results.gameObject, 0.5f);
 			panel.position.from = new Vector3(0, -600f, 0);
-			panel.scale = Tween<TweenScale>(results.gameObject, 0.5f);
+			panel.scale = Scenes.Tween<TweenScale>(results.gameObject, 0.5f);
 			panel.scale.from = new Vector3(0.5f, 0.5f, 1f);
 			panel.coll = results.gameObject.AddComponent<BoxCollider>();
 			score.restart = panel;
-			Button("RestartButton", results.transform, run, "RestartLevel");
-			Button("HomeButton", results.transform, run, "GoToHome");
-			newBest = Text("NewBest", results.transform, "").gameObject.AddComponent<NewBestTrigger>();
+			Scenes.Button("RestartButton", results.transform, "", run, "RestartLevel");
+			Scenes.Button("HomeButton", results.transform, "", run, "GoToHome");
+			newBest = Scenes.Text("NewBest", results.transform, "").gameObject.AddComponent<NewBestTrigger>();
 			newBest.GetComponent<LabelManager>().acceptEmptyKeyString = false;
 			newBest.score = score;
 			newBest.congrats = newBest.gameObject.AddComponent<ParticleSystem>();
@@ -462,11 +462,11 @@ public static class RaceScene
 			for (int i = 0; i < 3; i++)
 			{
 				Transform row = Scenes.Make("Challenge" + i, shower.transform).transform;
-				shower.labels[i] = Text("Text", row, "");
+				shower.labels[i] = Scenes.Text("Text", row, "");
 				shower.labels[i].lType = LabelManager.LabelType.Challenge;
 				shower.labelsSolid[i] = shower.labels[i].GetComponent<UILabel>();
 				shower.icons[i] = Scenes.Sprite("Icon", row).gameObject.AddComponent<IconManager>();
-				shower.labelNew[i] = Text("New", row, "new").gameObject.AddComponent<LabelNew>();
+				shower.labelNew[i] = Scenes.Text("New", row, "new").gameObject.AddComponent<LabelNew>();
 				shower.labelNew[i].gameObject.SetActive(false);
 				shower.iconCheck[i] = Scenes.Sprite("Check", row, "check").gameObject.AddComponent<LabelNew>();
 				shower.iconCheck[i].gameObject.SetActive(false);
@@ -487,7 +487,7 @@ public static class RaceScene
 		void Tutorial()
 		{
 			toast = Scenes.Add<ToastController>("Toast", ui);
-			toast.label = Text("ToastText", toast.transform, "");
+			toast.label = Scenes.Text("ToastText", toast.transform, "");
 			var style = toast.label.gameObject.AddComponent<TutorialTextStyle>();
 			style.stateManager = state;
 			style.label = toast.label.GetComponent<UILabel>();
@@ -496,7 +496,7 @@ public static class RaceScene
 			style.fontColor = Color.white;
 			style.effect = UILabel.Effect.Outline;
 			style.linespaceY = 10;
-			toast.button = Button("ToastButton", toast.transform, toast, "Accept").gameObject;
+			toast.button = Scenes.Button("ToastButton", toast.transform, "", toast, "Accept").gameObject;
 			toast.onAccept = Scenes.Calls(toast, "FadeOut");
 			toast.gameObject.SetActive(false);
 
@@ -603,29 +603,5 @@ public static class RaceScene
 		source.playOnAwake = false;
 		if (clip.Length > 0) source.clip = new AudioClip { name = clip };
 		return source;
-	}
-
-	/// <summary>A tween that waits, disabled, until the game's code plays it.</summary>
-	static T Tween<T>(GameObject go, float duration) where T : UITweener
-	{
-		T tween = go.AddComponent<T>();
-		tween.duration = duration;
-		tween.enabled = false;
-		return tween;
-	}
-
-	/// <summary>A label whose text is the string table's entry for key (LabelManager).</summary>
-	static LabelManager Text(string name, Transform parent, string key)
-	{
-		LabelManager text = Scenes.Label(name, parent).gameObject.AddComponent<LabelManager>();
-		text.keyString = key;
-		return text;
-	}
-
-	static UIButton Button(string name, Transform parent, MonoBehaviour target, string method)
-	{
-		UIButton button = Scenes.Sprite(name, parent).gameObject.AddComponent<UIButton>();
-		button.onClick = Scenes.Calls(target, method);
-		return button;
 	}
 }

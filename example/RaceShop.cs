@@ -30,7 +30,7 @@ public static class RaceShop
 		order.acceptEvents = order.cancelEvents = Scenes.Calls(order, "Terminate");
 		PopUpCaller shop = MenuScene.PopUp("CoinShop", uiRoot, "shop_title", "coins");
 		shop.acceptEvents = shop.cancelEvents = Scenes.Calls(shop, "Terminate");
-		Button("CoinShopButton", results, "shop", shop, "Initialize");
+		Scenes.Button("CoinShopButton", results, "shop", shop, "Initialize");
 		GameObject loading = Scenes.Sprite("ShopLoading", shop.popUp.transform, "loading").gameObject;
 		loading.AddComponent<LoadingGameObject>();
 		var unibill = Scenes.Add<UnibillPurchaseGame>("CoinPacks", shop.popUp.transform);
@@ -40,7 +40,7 @@ public static class RaceShop
 		unibill.prices = new GameObject[4];
 		for (int i = 0; i < unibill.prices.Length; i++)
 		{
-			var pack = Button("CoinPack" + (i + 1), unibill.transform, "coin_pack", shop, "Terminate", order, "Initialize")
+			var pack = Scenes.Button("CoinPack" + (i + 1), unibill.transform, "coin_pack", shop, "Terminate", order, "Initialize")
 				.gameObject.AddComponent<BuyCoinsGame>();
 			pack.index = i;
 			pack.unibill = unibill;
@@ -90,7 +90,7 @@ public static class RaceShop
 			board.names[i] = Scenes.Label("LeaderName" + (i + 1), board.transform);
 			board.scores[i] = Scenes.Label("LeaderScore" + (i + 1), board.transform);
 		}
-		var toggle = Button("LeaderboardToggle", board.transform, "friends").gameObject.AddComponent<FBLeaderboard>();
+		var toggle = Scenes.Button("LeaderboardToggle", board.transform, "friends").gameObject.AddComponent<FBLeaderboard>();
 		toggle.controller = board;
 		toggle.sprite = toggle.GetComponent<UISprite>();
 		toggle.button = toggle.GetComponent<UIButton>();
@@ -104,14 +104,5 @@ public static class RaceShop
 		watch.onRaceScene = true;
 		watch.onClickActions = Scenes.Calls(videos, open);
 		return watch.gameObject;
-	}
-
-	/// <summary>A tappable sprite whose onClick runs the calls (target, method, ...).</summary>
-	static UIButton Button(string name, Transform parent, string sprite, params object[] calls)
-	{
-		var button = Scenes.Sprite(name, parent, sprite).gameObject.AddComponent<UIButton>();
-		button.normalSprite = sprite;
-		button.onClick = Scenes.Calls(calls);
-		return button;
 	}
 }

@@ -60,6 +60,32 @@ public static class Scenes
 		return sprite;
 	}
 
+	/// <summary>A label that shows keyString's text in the saved language (LabelManager).</summary>
+	public static LabelManager Text(string name, Transform parent, string keyString)
+	{
+		var text = Label(name, parent).gameObject.AddComponent<LabelManager>();
+		text.keyString = keyString;
+		return text;
+	}
+
+	/// <summary>A tappable sprite whose onClick runs the calls (target, method, ...).</summary>
+	public static UIButton Button(string name, Transform parent, string sprite, params object[] calls)
+	{
+		var button = Sprite(name, parent, sprite).gameObject.AddComponent<UIButton>();
+		button.normalSprite = sprite;
+		button.onClick = Calls(calls);
+		return button;
+	}
+
+	/// <summary>A tween that waits, disabled, until the game's code plays it.</summary>
+	public static T Tween<T>(GameObject go, float duration) where T : UITweener
+	{
+		T tween = go.AddComponent<T>();
+		tween.duration = duration;
+		tween.enabled = false;
+		return tween;
+	}
+
 	/// <summary>A blank placeholder picture named as the art would be.</summary>
 	public static UnityEngine.Sprite Art(string name)
 	{
