@@ -33,7 +33,6 @@ namespace UnityEngine
 		{
 			// As when the player quits: scripts get OnDisable and OnDestroy (and drop their static event handlers).
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
-			foreach (GameObject go in objects.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); scenes.Clear(); sceneOrder.Clear(); pendingDestroy.Clear();
 			nextScene = null; CurrentScene = ""; CurrentSceneIndex = -1; FrameCount = 0; QuitRequested = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Physics2D.Reset(); Camera.ResetMain();
@@ -51,20 +50,15 @@ namespace UnityEngine
 		{
 			Action build;
 			if (!scenes.TryGetValue(name, out build)) { Debug.LogError("Level '" + name + "' couldn't be loaded: it is not registered"); return; }
-			foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.root().keptOnLoad).ToList()) DestroyNow(go);
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.keptOnLoad).ToList()) DestroyNow(go);
 			CurrentScene = name; CurrentSceneIndex = sceneOrder.IndexOf(name);
 			Build(build);
 			Debug.Log("[host] scene " + name + " loaded");
 		}
-		static GameObject root(this GameObject g) { return g.transform.root.gameObject; }
 		internal static void RequestLoad(string name) { nextScene = name; }
 
 		/// <summary>Runs code that creates objects as a scene would: their Awake and OnEnable come after it, once all fields are set.</summary>
 		public static void Build(Action build)
-		{
-			Deferred(build);
-		}
-		internal static void Deferred(Action build)
 		{
 			bool outer = deferred == null;
 			if (outer) deferred = new List<Component>();
@@ -186,8 +180,7 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-6f && !QuitRequested; t += frameTime) Step(Math.Min(frameTime, seconds - t));
 		}
 
-		/// <summary>What a tap on an NGUI object does: OnClick to its components.</summary>
-		/// A disabled collider takes no tap.
+		/// <summary>What a tap on an NGUI object does: OnClick to its components; a disabled collider takes no tap.</summary>
 		public static void Click(GameObject go)
 		{
 			Collider c = go.GetComponent<Collider>();
@@ -200,7 +193,7 @@ namespace UnityEngine
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 
-		static MethodInfo Find(Type type, string name, bool hasArg, object arg)
+		internal static MethodInfo Find(Type type, string name, bool hasArg, object arg)
 		{
 			MethodInfo best = null;
 			for (Type t = type; t != null && t != typeof(Component); t = t.BaseType)
@@ -231,8 +224,7 @@ namespace UnityEngine
 			bool received = false;
 			// Unity sends no message to an inactive object.
 			if (go.activeInHierarchy) foreach (Component c in go.components.ToList())
-				if (!c.destroyed && (!(c is MonoBehaviour) || Find(c.GetType(), name, hasArg, arg) != null))
-					received |= Call(c, name, arg, hasArg);
+				if (!c.destroyed) received |= Call(c, name, arg, hasArg);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver on " + go.name + "!");
 		}

@@ -35,9 +35,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			MethodInfo m = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == (value == null ? 0 : 1))
-				?? GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == methodName);
+			MethodInfo m = Messages.Find(GetType(), methodName, value != null, value);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			var args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			return Begin((IEnumerator)m.Invoke(this, args), methodName);
@@ -69,7 +67,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { foreach (Coroutine co in coroutines.ToList()) Stop(co); }
 		void Stop(Coroutine co) { co.done = true; coroutines.Remove(co); }
 
-		/// <summary>Moves a coroutine on until its next wait; false once it has ended.</summary>
+		/// <summary>Moves a coroutine on until its next wait or its end.</summary>
 		void Advance(Coroutine co)
 		{
 			while (!co.done)

@@ -319,7 +319,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = null;
-			Host.Deferred(() =>
+			Host.Build(() =>
 			{
 				copy = CopyTree(source.transform, null, map).gameObject;
 				copy.name = source.name + "(Clone)";
@@ -351,11 +351,17 @@ namespace UnityEngine
 			return go.transform;
 		}
 
-		// Engine and library stand-ins copy their whole state; the game's scripts copy what Unity serializes.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
-			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			CopyMembers(from, to, map);
+		}
+
+		// The fields below the engine's own base classes: engine and library stand-ins copy their whole state, the game's
+		// scripts and classes what Unity serializes; a readonly list is refilled rather than shared.
+		static void CopyMembers(object from, object to, Dictionary<Object, Object> map)
+		{
+			for (Type t = from.GetType(); t != typeof(object) && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly) { CopyList(f.GetValue(from), f.GetValue(to), map); continue; }
@@ -395,9 +401,7 @@ namespace UnityEngine
 			if (value != null && value.GetType().IsClass && IsSerializedType(value.GetType()) && !(value is string))
 			{
 				object c = Activator.CreateInstance(value.GetType(), true);
-				for (Type t = value.GetType(); t != typeof(object); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (t.Assembly == typeof(Object).Assembly || IsSerialized(f)) f.SetValue(c, Remap(f.GetValue(value), map));
+				CopyMembers(value, c, map);
 				return c;
 			}
 			return value;
