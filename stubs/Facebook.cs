@@ -37,21 +37,9 @@ public static class FB
 	public static List<string> FriendIds = new List<string> { "friend-1", "friend-2", "friend-3" };
 	public static string AppId = "local-app";
 
-	public class FeedRecord
-	{
-		public string ToId, Link, LinkName, LinkCaption, LinkDescription, Picture, MediaSource, ActionName, ActionLink, Reference;
-	}
-
-	public class AppRequestRecord
-	{
-		public string Message, Data, Title;
-		public string[] To, ExcludeIds;
-		public int? MaxRecipients;
-	}
-
-	// What the game asked for, newest last, for tests to read.
-	public static readonly List<FeedRecord> Feeds = new List<FeedRecord>();
-	public static readonly List<AppRequestRecord> AppRequests = new List<AppRequestRecord>();
+	// What the game posted (the feeds' descriptions) and asked for (the app requests' messages), newest last.
+	public static readonly List<string> Feeds = new List<string>();
+	public static readonly List<string> AppRequests = new List<string>();
 
 	private class StoredScore
 	{
@@ -96,22 +84,13 @@ public static class FB
 	}
 
 	/// <summary>Answers "/me?fields=...", GET "/{user}/scores", POST "/{user}/scores" (score in the
-	/// form or the query string) and GET "/{app}/scores"; any other query gets an error.</summary>
+	/// form) and GET "/{app}/scores"; any other query gets an error.</summary>
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
 		UnityEngine.Debug.Log("FB.API " + method + " " + query);
-		string path = query, args = string.Empty;
-		int q = query.IndexOf('?');
-		if (q >= 0)
-		{
-			path = query.Substring(0, q);
-			args = query.Substring(q + 1);
-		}
-		List<string> parts = path.Trim('/').Split('/').ToList();
-		if (parts.Count > 0 && parts[0].StartsWith("v") && parts[0].Length > 1 && char.IsDigit(parts[0][1]))
-			parts.RemoveAt(0);	// version prefix, e.g. v2.0
-		string node = parts.Count > 0 ? parts[0] : string.Empty;
-		string edge = parts.Count > 1 ? parts[1] : string.Empty;
+		string[] parts = query.Split('?')[0].Trim('/').Split('/');
+		string node = parts[0];
+		string edge = parts.Length > 1 ? parts[1] : string.Empty;
 		if (node == "me")
 			node = LocalUserId;
 
@@ -125,8 +104,7 @@ public static class FB
 		else if (edge == "scores" && method == HttpMethod.POST)
 		{
 			string text = null;
-			if (formData == null || !formData.TryGetValue("score", out text))
-				text = QueryValue(args, "score");
+			if (formData != null) formData.TryGetValue("score", out text);
 			double score;
 			if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out score))
 			{
@@ -155,9 +133,7 @@ public static class FB
 		string actionLink = "", string reference = "", Dictionary<string, string[]> properties = null,
 		FacebookDelegate callback = null)
 	{
-		Feeds.Add(new FeedRecord {
-			ToId = toId, Link = link, LinkName = linkName, LinkCaption = linkCaption, LinkDescription = linkDescription,
-			Picture = picture, MediaSource = mediaSource, ActionName = actionName, ActionLink = actionLink, Reference = reference });
+		Feeds.Add(linkDescription);
 		UnityEngine.Debug.Log("FB.Feed: " + linkDescription);
 		Answer(callback, Json(new Dictionary<string, object> { { "id", LocalUserId + "_" + Feeds.Count } }));
 	}
@@ -167,8 +143,7 @@ public static class FB
 		string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "",
 		FacebookDelegate callback = null)
 	{
-		AppRequests.Add(new AppRequestRecord {
-			Message = message, To = to, ExcludeIds = excludeIds, MaxRecipients = maxRecipients, Data = data, Title = title });
+		AppRequests.Add(message);
 		UnityEngine.Debug.Log("FB.AppRequest: " + message);
 		Answer(callback, Json(new Dictionary<string, object> {
 			{ "request", "request-" + AppRequests.Count }, { "to", (to ?? FriendIds.ToArray()).ToList() } }));
@@ -185,16 +160,5 @@ public static class FB
 	private static string Json(object value)
 	{
 		return JsonSerializer.Serialize(value);
-	}
-
-	private static string QueryValue(string args, string key)
-	{
-		foreach (string pair in args.Split('&'))
-		{
-			int eq = pair.IndexOf('=');
-			if (eq > 0 && pair.Substring(0, eq) == key)
-				return Uri.UnescapeDataString(pair.Substring(eq + 1));
-		}
-		return null;
 	}
 }
