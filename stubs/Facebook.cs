@@ -88,9 +88,11 @@ public static class FB
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
 		UnityEngine.Debug.Log("FB.API " + method + " " + query);
-		string[] parts = query.Split('?')[0].Trim('/').Split('/');
-		string node = parts[0];
-		string edge = parts.Length > 1 ? parts[1] : string.Empty;
+		List<string> parts = query.Split('?')[0].Trim('/').Split('/').ToList();
+		if (parts[0].StartsWith("v") && parts[0].Length > 1 && char.IsDigit(parts[0][1]))
+			parts.RemoveAt(0);	// version prefix, as in the game's "/v2.0/me?fields=..."
+		string node = parts.Count > 0 ? parts[0] : string.Empty;
+		string edge = parts.Count > 1 ? parts[1] : string.Empty;
 		if (node == "me")
 			node = LocalUserId;
 
