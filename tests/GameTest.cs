@@ -1,5 +1,6 @@
 // The base of the tests: each starts the host afresh, with its own saved-preferences file and the example's scenes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,29 @@ public abstract class GameTest : IDisposable
 		Host.Click(go);
 		Host.Step(Frame);
 	}
+
+	/// <summary>Loads the race and runs until the countdown's Go! has started the run.</summary>
+	protected static RunningEffect RideToGo()
+	{
+		Load(Scenes.Race);
+		for (int i = 0; i < 200 && !RunningEffect.isGameStarted(); i++) Host.Step(Frame);
+		Assert.True(RunningEffect.isGameStarted());
+		return Find<RunningEffect>();
+	}
+
+	/// <summary>Obstacles hit the rider until the last heart is lost: each hit runs the obstacle's actions.</summary>
+	protected static void CrashOut()
+	{
+		List<EventDelegate> hit = Find<ObstacleScriptOptimized>().actions;
+		for (int i = 0; i < 10 && GameObject.Find("Panda") != null; i++) EventDelegate.Execute(hit);
+		Assert.Null(GameObject.Find("Panda"));
+		Host.Step(Frame);
+	}
+
+	protected static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
+	/// <summary>The English string table's text for key.</summary>
+	protected static string Text(string key) { return new MultiLanguageSupport("Strings/system", "English").GetString(key); }
 
 	public void Dispose()
 	{

@@ -13,9 +13,6 @@ public class MenuShopTests : GameTest
 		Advertisement.NextResultForTest = ShowResult.Finished;
 	}
 
-	static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
-
-	static string Text(string key) { return new MultiLanguageSupport("Strings/system", "English").GetString(key); }
 
 	static void SetGas(float gas)
 	{

@@ -6,9 +6,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
-
-	static string Text(string key) { return new MultiLanguageSupport("Strings/system", "English").GetString(key); }
 
 	static float Gas { get { return Find<GasBar>().actualValue; } }
 

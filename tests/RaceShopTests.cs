@@ -15,22 +15,11 @@ public class RaceShopTests : GameTest
 		Advertisement.NextResultForTest = ShowResult.Finished;
 	}
 
-	static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
-	static string Text(string key) { return new MultiLanguageSupport("Strings/system", "English").GetString(key); }
-
-	/// <summary>Loads the race and rides until the countdown's Go!.</summary>
-	static void RideToGo()
+	/// <summary>The last heart lost (CrashOut); the results panel shows and the coins count up.</summary>
+	static void CrashOutToResults()
 	{
-		Load(Scenes.Race);
-		for (int i = 0; i < 300 && !RunningEffect.isGameStarted(); i++) Host.Step(Frame);
-	}
-
-	/// <summary>Obstacles hit the rider until the last heart is lost; the results panel shows and the coins count up.</summary>
-	static void CrashOut()
-	{
-		List<EventDelegate> hit = Find<ObstacleScriptOptimized>().actions;
-		while (GameObject.Find("Panda") != null) EventDelegate.Execute(hit);
+		CrashOut();
 		Run(8f);
 	}
 
@@ -40,7 +29,7 @@ public class RaceShopTests : GameTest
 		PlayerPrefs.SetFloat("ks_gas", 0f);
 		PlayerPrefs.SetInt("ks_coins", 600);
 		RideToGo();
-		CrashOut();
+		CrashOutToResults();
 		Click("RestartButton");
 		Assert.Equal("500", Label("GasPrice"));
 
@@ -52,7 +41,7 @@ public class RaceShopTests : GameTest
 
 		PlayerPrefs.SetFloat("ks_gas", 0f);
 		RideToGo();
-		CrashOut();
+		CrashOutToResults();
 		Click("RestartButton");
 		Click("GasErrorAccept");
 		UILabel price = GameObject.Find("GasPrice").GetComponent<UILabel>();
@@ -69,7 +58,7 @@ public class RaceShopTests : GameTest
 		PlayerPrefs.SetInt("ks_coins", 50);
 		Load(Scenes.Menu); // The menu sets up billing first, as from the start; its handlers answer the race's purchases.
 		RideToGo();
-		CrashOut();
+		CrashOutToResults();
 		Click("CoinShopButton");
 		Assert.Null(GameObject.Find("ShopLoading"));
 		Assert.Equal("1200", Label("CoinPackCoins2"));
@@ -89,7 +78,7 @@ public class RaceShopTests : GameTest
 		PlayerPrefs.SetInt("ks_coins", 100);
 		RideToGo();
 		var audio = Find<GameAudioController>();
-		CrashOut();
+		CrashOutToResults();
 
 		Host.Click(GameObject.Find("WatchVideoCoins"));
 		Assert.False(audio.music.isPlaying || audio.sounds[0].isPlaying);
@@ -108,7 +97,7 @@ public class RaceShopTests : GameTest
 		RideToGo();
 		var coins = Find<CoinCounter>();
 		for (int i = 0; i < 40; i++) coins.AddCoin();
-		CrashOut();
+		CrashOutToResults();
 		int saved = PlayerPrefs.GetInt("ks_coins");
 		int raceCoins = coins.coinCounter;
 

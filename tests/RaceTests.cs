@@ -14,24 +14,6 @@ public class RaceTests : GameTest
 		PlayerPrefs.SetString("ks_gas_time", DateTime.Now + "");
 	}
 
-	/// <summary>Loads the race and runs until the countdown's Go! has started the run.</summary>
-	static RunningEffect RideToGo()
-	{
-		Load(Scenes.Race);
-		for (int i = 0; i < 200 && !RunningEffect.isGameStarted(); i++) Host.Step(Frame);
-		Assert.True(RunningEffect.isGameStarted());
-		return Find<RunningEffect>();
-	}
-
-	/// <summary>Obstacles hit the rider until the last heart is lost: each hit runs the obstacle's actions.</summary>
-	static void CrashOut()
-	{
-		List<EventDelegate> hit = Find<ObstacleScriptOptimized>().actions;
-		for (int i = 0; i < 10 && GameObject.Find("Panda") != null; i++) EventDelegate.Execute(hit);
-		Assert.Null(GameObject.Find("Panda"));
-		Host.Step(Frame);
-	}
-
 	static float RiderX { get { return GameObject.Find("Panda").transform.position.x; } }
 
 	[Fact]
