@@ -1,6 +1,6 @@
 // The start: the race's shop, social and video parts, added by RaceScene to the race's UI root: buying gas with
-// coins in the gas error pop-up, the coin packs (billing stand-in), the rewarded videos for coins and for the coin
-// multiplier, sharing the score and the leaderboard.
+// coins in the gas error pop-up, the coin packs (billing stand-in), the rewarded videos for coins, for the coin
+// multiplier and for a random reward, sharing the score and the leaderboard.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -50,7 +50,8 @@ public static class RaceShop
 			pack.gameObject.SetActive(false);
 		}
 
-		// Rewarded videos at the results, for coins and for the race's coins multiplied. Unity Ads is on with the
+		// Rewarded videos at the results, for coins, for the race's coins multiplied and for a random one of the three
+		// rewards (gas, coins, multiplier). Unity Ads is on with the
 		// shortest wait (Vungle off, Chartboost's wait longer), so it is the network that gets ready, and the one
 		// PlayRewardedVideo plays while it is on.
 		VideoGasManager.unityAdsEnabled = true;
@@ -59,6 +60,7 @@ public static class RaceShop
 		videos.secondsBeforeUnityAds = 1;
 		videos.secondsBeforeChartBoost = videos.secondsBeforeVungle = 10;
 		videos.cc = coins;
+		videos.gas = buyGas.gas;
 		videos.unityAds = videos.gameObject.AddComponent<UAds>();
 		videos.unityAds.videoManager = videos;
 		videos.gameObject.AddComponent<VungleAds>().videoManager = videos;
@@ -72,7 +74,8 @@ public static class RaceShop
 		videos.videoIcon = Scenes.Sprite("VideoIcon", videos.button.transform, "video").gameObject;
 		videos.videoIcon.SetActive(false);
 		videos.loadingObject = Scenes.Sprite("VideoLoading", videos.button.transform, "loading").gameObject;
-		videos.extraButtons = new List<GameObject> { Watch("WatchVideoMultiplier", results, videos, "OpenRewardVideoForMultiplier") };
+		videos.extraButtons = new List<GameObject> { Watch("WatchVideoMultiplier", results, videos, "OpenRewardVideoForMultiplier"),
+			Watch("WatchVideoRandom", results, videos, "OpenRewardVideoForRandomReward") };
 
 		// Facebook at the results: share the score, and the leaderboard (local top five, or the friends' scores),
 		// each after a connection check.

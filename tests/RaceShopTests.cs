@@ -110,6 +110,23 @@ public class RaceShopTests : GameTest
 	}
 
 	[Fact]
+	public void ARandomVideoRewardWithTheGasPickAddsABarToTheRacesGas()
+	{
+		PlayerPrefs.SetFloat("ks_gas", 50f);
+		RideToGo();
+		CrashOutToResults();
+
+		UnityEngine.Random.seed = 1; // the reward's Random.Range(0, 3) gives 0: Gas
+		Click("WatchVideoRandom");
+		Run(1f);
+
+		Assert.Equal(60f, PlayerPrefs.GetFloat("ks_gas"));
+		Assert.Equal(60f, Find<GasController>().actualValue);
+		Assert.Equal(Text("video_gas_reward_1") + 1 + Text("video_gas_reward_2"), Label("VideoRewardMessage"));
+		Assert.Null(GameObject.Find("WatchVideoRandom"));
+	}
+
+	[Fact]
 	public void TheScoreIsPostedOnlyOverALowerServerScoreOrNone()
 	{
 		Load(Scenes.Race);
