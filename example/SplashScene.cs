@@ -1,7 +1,6 @@
 // The start: the splash scene, built as Unity's scene file would hold it. Code91Controller shows the ball and the
 // letters after its delay; the letters' fade-in hands on to Evolve, which turns the ball into the logo and then
 // calls Completed; its onCompleted runs CallNextScene (the intro until the tutorial was played, else the menu).
-// A tap on SkipButton goes straight to the menu (SplashScreen.LaunchMenu).
 using UnityEngine;
 
 public static class SplashScene
@@ -40,9 +39,6 @@ public static class SplashScene
 		code91.videoSceneName = Scenes.Intro;
 		code91.menuSceneName = Scenes.Menu;
 		code91.onCompleted = Scenes.Calls(code91, "CallNextScene");
-
-		var skip = Scenes.Add<SplashScreen>("SkipButton");
-		skip.gameObject.AddComponent<UIButton>().onClick = Scenes.Calls(skip, "LaunchMenu");
 	}
 
 	/// <summary>A hidden object showing a placeholder picture of its name.</summary>

@@ -91,7 +91,13 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		/// <summary>The machine's language (its UI culture, from LANG or LC_ALL): Spanish for es, English for en.</summary>
+		public static SystemLanguage systemLanguage = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName switch
+		{
+			"es" => SystemLanguage.Spanish,
+			"en" => SystemLanguage.English,
+			_ => SystemLanguage.Unknown,
+		};
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static int loadedLevel { get { return Host.CurrentSceneIndex; } }
