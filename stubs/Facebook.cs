@@ -1,9 +1,11 @@
 // Stand-in for the Facebook Unity SDK (sign-in and Graph API service, not rebuilt): FB logs in a local
-// user, keeps posted scores in memory and answers the game's Graph queries in the JSON shapes its code
-// parses; feeds and app requests are recorded and answered at once.
+// user, keeps its session and the posted scores in its own file beside the preferences file (as the SDK
+// keeps its token and the server the scores) and answers the game's Graph queries in the JSON shapes its
+// code parses; feeds and app requests are recorded and answered at once.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 using Facebook;
@@ -43,18 +45,34 @@ public static class FB
 
 	private class StoredScore
 	{
-		public string UserName;
-		public double Score;
+		public string UserName { get; set; }
+		public double Score { get; set; }
 	}
 
 	// Posted scores by user id.
-	private static readonly Dictionary<string, StoredScore> scores = new Dictionary<string, StoredScore>();
+	private static Dictionary<string, StoredScore> scores = new Dictionary<string, StoredScore>();
+
+	// What is kept between starts: the session and the posted scores.
+	private class Kept
+	{
+		public bool LoggedIn { get; set; }
+		public Dictionary<string, StoredScore> Scores { get; set; }
+	}
+
+	/// <summary>The stand-in's file beside the preferences file (playerprefs.json: playerprefs.facebook.json).</summary>
+	private static string KeptPath { get { return Path.ChangeExtension(UnityEngine.Host.PrefsPath, ".facebook.json"); } }
+
+	private static void Keep()
+	{
+		File.WriteAllText(KeptPath, JsonSerializer.Serialize(new Kept { LoggedIn = IsLoggedIn, Scores = scores }));
+	}
 
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get { return IsLoggedIn ? LocalUserId : string.Empty; } }
 	public static string AccessToken { get { return IsLoggedIn ? "local-access-token" : string.Empty; } }
 
-	/// <summary>Test hook: logs out and forgets stored scores, feeds and app requests.</summary>
+	/// <summary>Test hook, as a new start: logged out with no scores until FB.Init reads the kept file; feeds
+	/// and app requests forgotten.</summary>
 	public static void Reset()
 	{
 		IsLoggedIn = false;
@@ -66,6 +84,9 @@ public static class FB
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 	{
 		UnityEngine.Debug.Log("FB.Init");
+		Kept kept = File.Exists(KeptPath) ? JsonSerializer.Deserialize<Kept>(File.ReadAllText(KeptPath)) : new Kept { Scores = new Dictionary<string, StoredScore>() };
+		IsLoggedIn = kept.LoggedIn;
+		scores = kept.Scores;
 		if (onInitComplete != null)
 			onInitComplete();
 	}
@@ -73,6 +94,7 @@ public static class FB
 	public static void Login(string scope = "", FacebookDelegate callback = null)
 	{
 		IsLoggedIn = true;
+		Keep();
 		UnityEngine.Debug.Log("FB.Login as " + LocalUserId + " (" + LocalUserName + "), scope " + scope);
 		Answer(callback, Json(new Dictionary<string, object> {
 			{ "is_logged_in", true }, { "user_id", UserId }, { "access_token", AccessToken } }));
@@ -81,6 +103,7 @@ public static class FB
 	public static void Logout()
 	{
 		IsLoggedIn = false;
+		Keep();
 	}
 
 	/// <summary>Answers "/me?fields=...", GET "/{user}/scores", POST "/{user}/scores" (score in the
@@ -114,6 +137,7 @@ public static class FB
 				return;
 			}
 			scores[node] = new StoredScore { UserName = node == LocalUserId ? LocalUserName : node, Score = score };
+			Keep();
 			Answer(callback, Json(new Dictionary<string, object> { { "success", true } }));
 		}
 		else if (edge == "scores" && method == HttpMethod.GET)

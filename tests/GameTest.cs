@@ -67,5 +67,6 @@ public abstract class GameTest : IDisposable
 	{
 		Host.Reset();
 		if (File.Exists(prefs)) File.Delete(prefs);
+		File.Delete(Path.ChangeExtension(prefs, ".facebook.json"));
 	}
 }

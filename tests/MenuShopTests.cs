@@ -147,4 +147,27 @@ public class MenuShopTests : GameTest
 		Assert.Equal(FB.LocalUserName, Label("PlayerName"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ks_facebook_login", 0));
 	}
+
+	[Fact]
+	public void AFacebookLoginOutlivesARestartAndTheNextRacePostsItsScore()
+	{
+		Load(Scenes.Menu);
+		Click("FBLoginButton");
+
+		// A second start with the same preferences.
+		FB.Reset();
+		Host.Reset();
+		Scenes.RegisterAll();
+		PlayerPrefs.SetInt("ks_tutorial", 1);
+		Load(Scenes.Menu);
+		Assert.Null(GameObject.Find("FBLoginButton"));
+		Assert.Equal(FB.LocalUserName, Label("PlayerName"));
+		RideToGo();
+		Run(3f);
+		CrashOut();
+
+		string posted = null;
+		FB.API("/me/scores", Facebook.HttpMethod.GET, r => posted = r.Text);
+		Assert.Contains("\"score\":" + PlayerPrefs.GetFloat("ks_score_1"), posted);
+	}
 }
