@@ -51,7 +51,13 @@ public static class Program
 					Host.Step(FrameTime);
 					break;
 				}
-			case "tilt": Input.acceleration = new Vector3(Number(rest), Input.acceleration.y, Input.acceleration.z); Host.Step(FrameTime); break;
+			case "tilt":
+				{
+					string[] parts = rest.Split(' ');
+					Input.acceleration = new Vector3(Number(parts[0]), Input.acceleration.y, parts.Length > 1 ? Number(parts[1]) : Input.acceleration.z);
+					Host.Step(FrameTime);
+					break;
+				}
 			case "touch":
 				{
 					string[] parts = rest.Split(' ');

@@ -252,7 +252,7 @@ public static class RaceScene
 		{
 			panda = Scenes.Make("Panda", world, 0, -3);
 			panda.tag = "Player";
-			panda.AddComponent<Rigidbody2D>().isKinematic = true;
+			panda.AddComponent<Rigidbody2D>().gravityScale = 0f;
 			var body = panda.AddComponent<BoxCollider2D>();
 			body.isTrigger = true;
 			body.size = new Vector2(0.6f, 1f);

@@ -81,6 +81,25 @@ public class RaceTests : GameTest
 		Assert.Equal(PlayerPrefs.GetFloat("ks_score_1"), float.Parse(GameObject.Find("Score").GetComponent<UILabel>().text));
 	}
 
+	[Fact]
+	public void WithoutTireFrictionATouchAndAHeldKeyPushTheRiderAside()
+	{
+		PlayerPrefs.SetInt("moto_fric", 0);
+		RideToGo();
+		Input.SetTouch(new Vector2(100, 400), TouchPhase.Began);
+		Run(1.5f);
+		Input.ReleaseTouch();
+		Host.Step(Frame);
+		float left = RiderX;
+		Assert.True(left <= -RunningEffect.getScreenWidthUnits() / 2, "a touch on the left half pushes the rider to the left edge");
+
+		Input.PressKey(KeyCode.RightArrow);
+		Run(2f);
+		Input.ReleaseKey(KeyCode.RightArrow);
+		Host.Step(Frame);
+		Assert.True(RiderX > left + 0.3f, "the right arrow pushes the rider right");
+	}
+
 	[Theory]
 	[InlineData(0, false)]
 	[InlineData(1, true)]

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (host program, not rebuilt): 2D colliders and bodies. Each frame bodies move by
-// their velocity, and overlapping active colliders get the trigger and collision messages (no collision response).
+// Stand-in for the Unity engine (host program, not rebuilt): 2D colliders and bodies. Each frame, before Update,
+// bodies take the forces added since the last step and move by their velocity, and overlapping active colliders get the trigger and collision messages (no collision response).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,11 +13,13 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float angularVelocity, mass = 1f, drag, angularDrag = 0.05f, gravityScale = 1f;
 		public bool isKinematic, fixedAngle;
+		/// <summary>The velocity change of the forces added since the last physics step, which applies it.</summary>
+		internal Vector2 addedVelocity;
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
 			if (isKinematic) return;
-			velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+			addedVelocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
 		}
 		public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForce(force); }
 	}
@@ -114,6 +116,8 @@ namespace UnityEngine
 			foreach (Rigidbody2D body in Host.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
 			{
 				if (body.isKinematic) continue;
+				body.velocity += body.addedVelocity;
+				body.addedVelocity = Vector2.zero;
 				body.velocity += gravity * (body.gravityScale * dt);
 				body.velocity = body.velocity * (1f / (1f + body.drag * dt));
 				body.transform.position += (Vector3)(body.velocity * dt);
