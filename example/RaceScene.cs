@@ -1,6 +1,6 @@
 // The start: the race ("Panda 2 - Race"), built from the game's own classes as Unity's scene file would hold it.
 // The countdown label pops in and runs Countdown (3, 2, 1, Go!), whose end starts the run (RunningEffect), the
-// distance (DistanceCounter) and the launchers of coins, flashes and obstacles (ItemsController,
+// distance (DistanceCounter) and the launchers of coins, flashes, zoom-outs and obstacles (ItemsController,
 // ObstaclesControllerOptimized). The rider (PandaScript1, PandaScript2) steers by touch, tilt or arrow keys; coins,
 // flashes, rubs and crashes reach it through 2D triggers and collisions. The last crash runs PandaScript2.onCrash:
 // the totals for the challenges, the score into the top five, the challenge check, then the results panel.
@@ -46,6 +46,7 @@ public static class RaceScene
 		PandaScript1 steering;
 		PandaScript2 rider;
 		RubController rub;
+		Brake brake;
 
 		Countdown countdown;
 		HiderShowerTurotial countdownHider;
@@ -123,17 +124,40 @@ public static class RaceScene
 			cameraScript = cam.gameObject.AddComponent<CameraScript>();
 			cameraScript.run = run;
 			cameraScript.rotation = Scenes.Tween<TweenRotation>(cam.gameObject, 5f);
-			cameraScript.zoomOut = 6f;
-			cameraScript.normalZoom = 5f;
+			cameraScript.zoomOut = 7f;
+			cameraScript.normalZoom = run.orthoSize;
+			// The zoom-out: its own tween group on the camera, apart from the turns' rotation.
+			var zoom = Scenes.Tween<TweenOrthoSize>(cam.gameObject, 1f);
+			zoom.from = cameraScript.normalZoom;
+			zoom.to = cameraScript.zoomOut;
+			zoom.tweenGroup = 1;
 			cameraScript.ortho = Scenes.Add<UIPlayTween>("CameraZoom", world);
+			cameraScript.ortho.tweenTarget = cam.gameObject;
+			cameraScript.ortho.tweenGroup = 1;
+			// A taken photo flash: a white screen that fades out, then hides.
+			UISprite flash = Scenes.Sprite("CameraFlash", ui, "white");
+			Scenes.Tween<TweenAlpha>(flash.gameObject, 0.3f).to = 0f;
+			cameraScript.flash = flash.gameObject.AddComponent<UIPlayTween>();
+			cameraScript.flash.disableWhenFinished = AnimationOrTween.DisableCondition.DisableAfterForward;
+			flash.gameObject.SetActive(false);
 
 			var audio = Scenes.Add<GameAudioController>("Audio", root.transform);
 			audio.music = Sound(audio.gameObject, "");
 			audio.sounds = new[] { Sound(audio.gameObject, "engine") };
 			sounds = Scenes.Add<SoundEffectsHolder>("Sounds", root.transform);
 			sounds.onStart = Sound(sounds.gameObject, "start");
-			sounds.onCoinTaken = Sound(sounds.gameObject, "coin");
+			sounds.onCrash = Sound(sounds.gameObject, "crash");
+			sounds.onRubObstacle = Sound(sounds.gameObject, "rub");
+			sounds.onLifeDecreased = Sound(sounds.gameObject, "life_lost");
 			sounds.onLifeIncreased = Sound(sounds.gameObject, "life");
+			sounds.onBoostReady = Sound(sounds.gameObject, "boost_ready");
+			sounds.onBoostLaunched = Sound(sounds.gameObject, "boost_launched");
+			sounds.onBoostExecution = Sound(sounds.gameObject, "boost");
+			sounds.onNewScore = Sound(sounds.gameObject, "new_score");
+			sounds.onBrake = Sound(sounds.gameObject, "brake");
+			sounds.onCoinTaken = Sound(sounds.gameObject, "coin");
+			sounds.onZoomOutTaken = Sound(sounds.gameObject, "zoom_out");
+			sounds.onFlashTaken = Sound(sounds.gameObject, "flash");
 		}
 
 		/// <summary>The head-up display: countdown, distance, multiplier, speed, coins, hearts, turbo, pause, gas.</summary>
@@ -280,7 +304,17 @@ public static class RaceScene
 			rider.crash = Scenes.Add<ParticleSystem>("Crash", world, 0, -100).gameObject;
 			life.pandaTweener.tweenTarget = panda;
 			countdown.panda = rider;
-			Scenes.Add<Brake>("Brake", world).panda = rider;
+			brake = Scenes.Add<Brake>("Brake", world);
+			brake.panda = rider;
+
+			// A wide trigger beside the rider: an obstacle passed at speed gives the overtake whoosh.
+			var overtake = Scenes.Add<OvertakeController>("Overtake", panda.transform);
+			var overtakeZone = overtake.gameObject.AddComponent<BoxCollider2D>();
+			overtakeZone.isTrigger = true;
+			overtakeZone.size = new Vector2(3f, 0.5f);
+			overtake.woops = Sound(overtake.gameObject, "overtake");
+			overtake.run = run;
+			overtake.speedTriggerer = Constant.INI_SPEED;
 
 			// A wider box around the rider: obstacles that touch it without reaching the rider are rubs.
 			rub = Scenes.Add<RubController>("RubZone", panda.transform);
@@ -348,8 +382,14 @@ public static class RaceScene
 			flash.collider = flashItem.gameObject.AddComponent<BoxCollider2D>();
 			flash.collider.isTrigger = true;
 			flash.items = items;
-			flashItem.actions = Scenes.Calls(flash, "FlashTaken");
-			items.items = new[] { coinItem, flashItem };
+			flashItem.actions = Scenes.Calls(flash, "FlashTaken", cameraScript, "Flash", sounds, "PlayOnFlashTaken");
+			ItemsScript zoomItem = Item("ZoomOut", items, 0.05f, 1f, -24f);
+			var zoomOut = zoomItem.gameObject.AddComponent<ZoomOut>();
+			zoomOut.srend = zoomItem.GetComponent<SpriteRenderer>();
+			zoomOut.coll = zoomItem.gameObject.AddComponent<CircleCollider2D>();
+			zoomOut.coll.isTrigger = true;
+			zoomItem.actions = Scenes.Calls(zoomOut, "TakeItem", cameraScript, "ZoomOut", sounds, "PlayOnZoomOutTaken");
+			items.items = new[] { coinItem, flashItem, zoomItem };
 
 			// One obstacle template a lane; the chance of a launch grows with the speed, from the start rule to the
 			// end rule.
@@ -522,21 +562,26 @@ public static class RaceScene
 		{
 			countdown.onFinished = Scenes.Calls(run, "CountdownEnded", score, "InitializeScore", items, "InitializeItems",
 				obstacles, "InitializeItems", controls, "Enable", tipTurbo, "HideTooltips");
-			rub.onRubChange = Scenes.Calls(turboGauge, "UpdateTurboCharger", multiplier, "IncreaseMultiplier");
-			life.onLifeDecrease = Scenes.Calls(multiplier, "RestartMultiplier");
-			turboGauge.onTurboFull = Scenes.Calls(turboButton, "EnableButton");
+			rub.onRubChange = Scenes.Calls(turboGauge, "UpdateTurboCharger", multiplier, "IncreaseMultiplier", sounds, "PlayOnRubObstacle");
+			life.onLifeDecrease = Scenes.Calls(multiplier, "RestartMultiplier", sounds, "PlayOnLifeDecreased");
+			turboGauge.onTurboFull = Scenes.Calls(turboButton, "EnableButton", sounds, "PlayOnBoostReady");
+			turboGauge.onTurbo = Scenes.Calls(sounds, "PlayOnBoostLaunched");
+			turboMeter.onTurbo = Scenes.Calls(sounds, "PlayOnBoostExecution");
+			newBest.onBestScore = Scenes.Calls(sounds, "PlayOnNewScore");
+			brake.onBrake = Scenes.Calls(sounds, "PlayOnBrake");
 			turboGauge.onTurboEmpty = Scenes.Calls(turboButton, "DisableButton");
 			turboButton.onClick = Scenes.Calls(turboGauge, "Turbo", turboMeter, "Turbo");
 			pauseButton.pauseActions = Scenes.Calls(pause, "pauseGame", score, "ToggleScoreCounter");
 			score.onTriggerTurns = Scenes.Calls(turns, "Initialize");
 
-			// The last crash: the run slows to a stop, the race's totals go to StateManagerJS, the score is saved,
-			// the challenges are checked (and the coins saved); the score grows, then the results panel comes in,
-			// or at the tutorial's end the tutorial is saved as played and the menu loads.
+			// The last crash: the run slows to a stop, the buy-heart button hides, the crash sounds, the race's totals
+			// go to StateManagerJS, the score is saved, the challenges are checked (and the coins saved); the score
+			// grows, then the results panel comes in, or at the tutorial's end the tutorial is saved as played and the
+			// menu loads.
 			rider.onCrash = Scenes.Calls(run, "GameOver", items, "GameOver", obstacles, "GameOver", rub, "GameOver",
-				turboButton, "GameOver", turns, "GameOver", buyer, "GameOver", speed, "GameOver", pauseButton, "Disable",
-				controls, "Disable", score, "StopScript", score, "SaveScore", challenges, "ValidateChallenges",
-				score, "TweenScale");
+				turboButton, "GameOver", turns, "GameOver", buyer, "GameOver", buyer, "DisableButton", speed, "GameOver",
+				pauseButton, "Disable", controls, "Disable", sounds, "PlayOnCrash", score, "StopScript", score, "SaveScore",
+				challenges, "ValidateChallenges", score, "TweenScale");
 			rider.onMenuAfterCrash = Scenes.Calls(results, "EnableBar");
 			results.onEnable = Scenes.Calls(results.GetComponent<TweenController>(), "PlayCrashTween", newBest, "CheckIfNewBest");
 			score.onTweenEndTutorial = Scenes.Calls(state, "TutorialEnded", run, "GoToHome");
@@ -546,8 +591,9 @@ public static class RaceScene
 			tipHearts.onAccept = Scenes.Calls(life, "StopShowCase", toast, "FadeOut", countdownHider, "Invert");
 		}
 
-		/// <summary>A map's entry, with blank placeholder art named after the map.</summary>
-		static MapComponents Map(string name)
+		/// <summary>A map's entry, with blank placeholder art named after the map and its particles, which wait
+		/// inactive until ReSkinMap turns on the selected map's.</summary>
+		MapComponents Map(string name)
 		{
 			string art = name.ToLowerInvariant();
 			return new MapComponents
@@ -561,12 +607,22 @@ public static class RaceScene
 				obstacleI = Scenes.Art(art + "_obstacle_i"),
 				obstacleS0 = Scenes.Art(art + "_obstacle_s0"),
 				obstacleS1 = Scenes.Art(art + "_obstacle_s1"),
-				optMapParticles = new GameObject[0],
+				launchParticles = Particles(art + "_launch_particles", world),
+				rearParticles = Particles(art + "_rear_particles", panda.transform),
+				optMapParticles = new[] { Particles(art + "_particles_0", world), Particles(art + "_particles_1", world) },
+				soundOnSuddenChange = Sound(Scenes.Make(art + "_tires", world), "tires"),
 				environmentSprites = new[] { Scenes.Art(art + "_scenery_0"), Scenes.Art(art + "_scenery_1") },
 				lessCommonSprites = new NonCommonElements[0],
 				envObjLeft = true,
 				envObjRight = name != Constant.DEFAULT_MAP,
 			};
+		}
+
+		static GameObject Particles(string name, Transform parent)
+		{
+			GameObject particles = Scenes.Add<ParticleSystem>(name, parent).gameObject;
+			particles.SetActive(false);
+			return particles;
 		}
 
 		MeshRenderer Mesh(string name)

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's tweens (third-party UI library): UITweener and TweenPosition, TweenScale, TweenRotation,
-// TweenAlpha, TweenColor, TweenTransform, UIPlayTween and AnimationOrTween.DisableCondition.
+// TweenAlpha, TweenColor, TweenTransform, TweenOrthoSize, UIPlayTween and AnimationOrTween.DisableCondition.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,6 +18,8 @@ public abstract class UITweener : MonoBehaviour
 {
 	public float delay;
 	public float duration = 1f;
+	/// <summary>The group a UIPlayTween of the same group plays.</summary>
+	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float factor;
@@ -143,13 +145,21 @@ public class TweenTransform : UITweener
 	}
 }
 
+/// <summary>The orthographic size of the camera on the object.</summary>
+public class TweenOrthoSize : UITweener
+{
+	public float from = 1f, to = 1f;
+	protected override void Sample(float f) { GetComponent<Camera>().orthographicSize = Mathf.Lerp(from, to, f); }
+}
+
 /// <summary>
-/// Plays every tween on tweenTarget (its own object when unset), on a tap or on Play; activates the target first.
+/// Plays the tweens of its tweenGroup on tweenTarget (its own object when unset), on a tap or on Play; activates the target first.
 /// Once they have all finished, disableWhenFinished may deactivate the target.
 /// </summary>
 public class UIPlayTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
+	public int tweenGroup;
 	public AnimationOrTween.DisableCondition disableWhenFinished = AnimationOrTween.DisableCondition.DoNotDisable;
 
 	UITweener[] playing;
@@ -167,7 +177,7 @@ public class UIPlayTween : MonoBehaviour
 		GameObject go = Target;
 		if (!go.activeSelf) go.SetActive(true);
 		this.forward = forward;
-		playing = go.GetComponents<UITweener>();
+		playing = System.Array.FindAll(go.GetComponents<UITweener>(), t => t.tweenGroup == tweenGroup);
 		foreach (UITweener t in playing) t.Play(forward);
 	}
 

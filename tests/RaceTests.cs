@@ -100,6 +100,59 @@ public class RaceTests : GameTest
 		Assert.True(RiderX > left + 0.3f, "the right arrow pushes the rider right");
 	}
 
+	/// <summary>A new copy of an item template (as ItemsController launches one), put dx beside the rider.</summary>
+	static GameObject Launch(string template, float dx = 0f)
+	{
+		var item = GameObject.Find(template).GetComponent<ItemsScript>();
+		item.CloneItem();
+		GameObject copy = item.transform.parent.Find(template + "(Clone)").gameObject;
+		copy.transform.position = GameObject.Find("Panda").transform.position + new Vector3(dx, 0, 0);
+		Host.Step(Frame);
+		return copy;
+	}
+
+	[Fact]
+	public void TheRacesItemsSoundsAndParticlesPlayAndTheHeartButtonIsGoneAtTheResults()
+	{
+		RunningEffect run = RideToGo();
+		var sounds = Find<SoundEffectsHolder>();
+		Assert.True(GameObject.Find("maya_launch_particles") && GameObject.Find("maya_rear_particles") && GameObject.Find("maya_particles_0"));
+		Input.PressKey(KeyCode.LeftArrow);
+		Host.Step(Frame);
+		Input.PressKey(KeyCode.RightArrow);
+		Host.Step(Frame);
+		Assert.True(GameObject.Find("maya_tires").GetComponent<AudioSource>().isPlaying, "a turn reversed plays the tire sound");
+
+		GameObject zoom = Launch("ZoomOut");
+		Run(1.5f);
+		Assert.False(zoom.GetComponent<SpriteRenderer>().enabled || zoom.GetComponent<CircleCollider2D>().enabled);
+		Assert.Equal(7f, Camera.main.orthographicSize);
+		Launch("Flash");
+		Assert.True(GameObject.Find("CameraFlash") && sounds.onFlashTaken.isPlaying && sounds.onZoomOutTaken.isPlaying);
+
+		var life = Find<LifeScript>();
+		int hearts = life.activeHearts;
+		Launch("Obstacle0", 1.2f);
+		Assert.Equal(hearts, life.activeHearts);
+		Assert.True(GameObject.Find("Overtake").GetComponent<AudioSource>().isPlaying, "an obstacle passed at speed whooshes");
+
+		EventDelegate.Execute(Find<ObstacleScriptOptimized>().actions);
+		for (int i = 0; i < 30; i++) Find<CoinCounter>().AddCoin();
+		Host.Step(Frame);
+		Assert.NotNull(GameObject.Find("BuyHeartButton"));
+		for (int i = 0; i < 10; i++) EventDelegate.Execute(Find<RubController>().onRubChange);
+		Click("TurboButton");
+		Assert.True(sounds.onLifeDecreased.isPlaying && sounds.onRubObstacle.isPlaying && sounds.onBoostReady.isPlaying
+			&& sounds.onBoostLaunched.isPlaying && sounds.onBoostExecution.isPlaying);
+
+		Run(5f);
+		CrashOut();
+		Run(8f);
+		Assert.NotNull(GameObject.Find("RestartButton"));
+		Assert.Null(GameObject.Find("BuyHeartButton"));
+		Assert.True(sounds.onCrash.isPlaying && sounds.onNewScore.isPlaying);
+	}
+
 	[Theory]
 	[InlineData(0, false)]
 	[InlineData(1, true)]
@@ -153,9 +206,13 @@ public class RaceTests : GameTest
 		PlayerPrefs.SetInt("ks_challenge_c1", 24);  // challenge_8.0: ride 1300 m without buying a heart
 		PlayerPrefs.SetInt("ks_challenge_c2", 13);  // challenge_4.1: 50 coins
 		PlayerPrefs.SetInt("ks_challenge_c3", 14);  // challenge_4.2: 60 coins
-		RunningEffect run = RideToGo();
-		while (!run.isGameOver() && Time.time < 200f) Host.Step(Frame);
-		int score = int.Parse(GameObject.Find("Score").GetComponent<UILabel>().text);
+		RideToGo();
+		var rider = Find<PandaScript2>();
+		rider.enableCrashes = false; // as during a turbo, so that the ride reaches 1300 m
+		while (int.Parse(Label("Score")) < 1300 && Time.time < 200f) Host.Step(Frame);
+		rider.enableCrashes = true;
+		CrashOut();
+		int score = int.Parse(Label("Score"));
 		int coins = Find<CoinCounter>().coinCounter;
 		Run(8f);
 
