@@ -51,9 +51,8 @@ public static class RaceShop
 		}
 
 		// Rewarded videos at the results, for coins, for the race's coins multiplied and for a random one of the three
-		// rewards (gas, coins, multiplier). Unity Ads is on with the
-		// shortest wait (Vungle off, Chartboost's wait longer), so it is the network that gets ready, and the one
-		// PlayRewardedVideo plays while it is on.
+		// rewards (gas, coins, multiplier). Unity Ads is on with the shortest wait (Vungle off, Chartboost's wait
+		// longer), so it is the network that gets ready, and the one PlayRewardedVideo plays while it is on.
 		VideoGasManager.unityAdsEnabled = true;
 		VideoGasManager.vungleEnabled = false;
 		var videos = Scenes.Add<VideoGasManager>("Videos", uiRoot);

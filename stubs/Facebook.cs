@@ -49,25 +49,24 @@ public static class FB
 		public double Score { get; set; }
 	}
 
-	// Posted scores by user id.
-	private static Dictionary<string, StoredScore> scores = new Dictionary<string, StoredScore>();
-
-	// What is kept between starts: the session and the posted scores.
+	// What is kept between starts: the session and the posted scores by user id.
 	private class Kept
 	{
 		public bool LoggedIn { get; set; }
-		public Dictionary<string, StoredScore> Scores { get; set; }
+		public Dictionary<string, StoredScore> Scores { get; set; } = new Dictionary<string, StoredScore>();
 	}
+
+	private static Kept kept = new Kept();
 
 	/// <summary>The stand-in's file beside the preferences file (playerprefs.json: playerprefs.facebook.json).</summary>
 	private static string KeptPath { get { return Path.ChangeExtension(UnityEngine.Host.PrefsPath, ".facebook.json"); } }
 
 	private static void Keep()
 	{
-		File.WriteAllText(KeptPath, JsonSerializer.Serialize(new Kept { LoggedIn = IsLoggedIn, Scores = scores }));
+		File.WriteAllText(KeptPath, JsonSerializer.Serialize(kept));
 	}
 
-	public static bool IsLoggedIn { get; private set; }
+	public static bool IsLoggedIn { get { return kept.LoggedIn; } }
 	public static string UserId { get { return IsLoggedIn ? LocalUserId : string.Empty; } }
 	public static string AccessToken { get { return IsLoggedIn ? "local-access-token" : string.Empty; } }
 
@@ -75,8 +74,7 @@ public static class FB
 	/// and app requests forgotten.</summary>
 	public static void Reset()
 	{
-		IsLoggedIn = false;
-		scores.Clear();
+		kept = new Kept();
 		Feeds.Clear();
 		AppRequests.Clear();
 	}
@@ -84,16 +82,14 @@ public static class FB
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 	{
 		UnityEngine.Debug.Log("FB.Init");
-		Kept kept = File.Exists(KeptPath) ? JsonSerializer.Deserialize<Kept>(File.ReadAllText(KeptPath)) : new Kept { Scores = new Dictionary<string, StoredScore>() };
-		IsLoggedIn = kept.LoggedIn;
-		scores = kept.Scores;
+		kept = File.Exists(KeptPath) ? JsonSerializer.Deserialize<Kept>(File.ReadAllText(KeptPath)) : new Kept();
 		if (onInitComplete != null)
 			onInitComplete();
 	}
 
 	public static void Login(string scope = "", FacebookDelegate callback = null)
 	{
-		IsLoggedIn = true;
+		kept.LoggedIn = true;
 		Keep();
 		UnityEngine.Debug.Log("FB.Login as " + LocalUserId + " (" + LocalUserName + "), scope " + scope);
 		Answer(callback, Json(new Dictionary<string, object> {
@@ -102,7 +98,7 @@ public static class FB
 
 	public static void Logout()
 	{
-		IsLoggedIn = false;
+		kept.LoggedIn = false;
 		Keep();
 	}
 
@@ -136,13 +132,13 @@ public static class FB
 				Answer(callback, null, "Missing or bad score: " + text);
 				return;
 			}
-			scores[node] = new StoredScore { UserName = node == LocalUserId ? LocalUserName : node, Score = score };
+			kept.Scores[node] = new StoredScore { UserName = node == LocalUserId ? LocalUserName : node, Score = score };
 			Keep();
 			Answer(callback, Json(new Dictionary<string, object> { { "success", true } }));
 		}
 		else if (edge == "scores" && method == HttpMethod.GET)
 		{
-			var entries = scores.Where(s => node == AppId || s.Key == node)
+			var entries = kept.Scores.Where(s => node == AppId || s.Key == node)
 				.OrderByDescending(s => s.Value.Score)
 				.Select(s => (object)new Dictionary<string, object> {
 					{ "score", s.Value.Score },

@@ -153,8 +153,8 @@ public class TweenOrthoSize : UITweener
 }
 
 /// <summary>
-/// Plays the tweens of its tweenGroup on tweenTarget (its own object when unset), on a tap or on Play; activates the target first.
-/// Once they have all finished, disableWhenFinished may deactivate the target.
+/// Plays the tweens of its tweenGroup on tweenTarget (its own object when unset), on a tap or on Play; activates
+/// the target first. Once they have all finished, disableWhenFinished may deactivate the target.
 /// </summary>
 public class UIPlayTween : MonoBehaviour
 {

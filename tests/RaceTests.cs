@@ -114,7 +114,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void TheRacesItemsSoundsAndParticlesPlayAndTheHeartButtonIsGoneAtTheResults()
 	{
-		RunningEffect run = RideToGo();
+		RideToGo();
 		var sounds = Find<SoundEffectsHolder>();
 		Assert.True(GameObject.Find("maya_launch_particles") && GameObject.Find("maya_rear_particles") && GameObject.Find("maya_particles_0"));
 		Input.PressKey(KeyCode.LeftArrow);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (host program, not rebuilt): 2D colliders and bodies. Each frame, before Update,
-// bodies take the forces added since the last step and move by their velocity, and overlapping active colliders get the trigger and collision messages (no collision response).
+// bodies take the forces added since the last step and move by their velocity, and overlapping active colliders
+// get the trigger and collision messages (no collision response).
 using System;
 using System.Collections.Generic;
 using System.Linq;
