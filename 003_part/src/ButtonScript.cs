@@ -36,7 +36,9 @@ public class ButtonScript : MonoBehaviour
 				}
 				
 				button.text = GameLanguage.gameLanguage.GetString (keyString);
-				centerTextMesh ();
+				// The shadow clone keeps the offset putShadow gave it.
+				if (!isInstance)
+						centerTextMesh ();
 				resizeCollider2D ();
 		
 				// Only the original button casts a shadow; the clone gets isInstance set and would

@@ -249,8 +249,8 @@ public class MoveObstacle : MonoBehaviour {
 		if(other.gameObject.tag == "Obstacle") 
 		{
 			Debug.Log("Chocaron dos enemigos en OnCollisionEnter2D");
-			// The younger of the two obstacles is pushed `distance` up, which separates stacked
-			// obstacles.
+			// Both obstacles get this call: the older one pushes the younger `distance` up, which
+			// separates stacked obstacles; of two of the same age, the one with the higher id moves.
 			if(((MoveObstacle)this.gameObject.GetComponent(typeof(MoveObstacle))).getLifeTime() > ((MoveObstacle)other.gameObject.GetComponent(typeof(MoveObstacle))).getLifeTime() ) 
 			{
 				float pos = other.gameObject.transform.position.y + this.distance;
@@ -258,7 +258,7 @@ public class MoveObstacle : MonoBehaviour {
 				tempPos.y = pos;
 				other.gameObject.transform.position = tempPos;
 			} 
-			else 
+			else if(getLifeTime() == ((MoveObstacle)other.gameObject.GetComponent(typeof(MoveObstacle))).getLifeTime() && gameObject.GetInstanceID() > other.gameObject.GetInstanceID())
 			{
 				float pos = this.gameObject.transform.position.y + this.distance;
 				Vector3 tempPos = this.gameObject.transform.position;

@@ -37,9 +37,9 @@ public class ObstacleControllerTimer : MonoBehaviour
 		{
 			yield return new WaitForSeconds(delta);
 			timer += delta;
-			// Once the timer passes the current rule's t1, the next child rule is taken; after the
-			// last rule, rules[cont] goes out of range.
-			if( !((timer <= actualRule.t1)) )
+			// Once the timer passes the current rule's t1, the next child rule is taken; the last
+			// rule stays.
+			if( !((timer <= actualRule.t1)) && cont < rules.Length - 1 )
 			{
 				cont++;
 				GetRule();

@@ -19,8 +19,9 @@ public class PandaMM7 : MonoBehaviour
     {
         float t = transform.localPosition.y - initialPosition;
         // The turn point is drawn again every frame between half of maxYMovement and all of it, so
-        // the bob height varies. With maxYMovement = 2, it turns somewhere between 1 and 2 units.
-        if (Mathf.Abs(t) > Random.Range(maxYMovement / 2, maxYMovement))
+        // the bob height varies. With maxYMovement = 2, it turns somewhere between 1 and 2 units,
+        // and only while moving away from the start.
+        if (Mathf.Abs(t) > Random.Range(maxYMovement / 2, maxYMovement) && t * delta > 0)
             delta *= -1;
         
         // The step is per frame, not per second, so the speed depends on frame rate. Delta starts

@@ -13,6 +13,9 @@ namespace UnityEngine
 	{
 		string objName;
 		internal bool destroyed;
+		static int lastInstanceId;
+		readonly int instanceId = ++lastInstanceId;
+		public int GetInstanceID() { return instanceId; }
 		public virtual string name { get { return objName; } set { objName = value; } }
 
 		// Unity's rule: a destroyed object compares equal to null.
