@@ -49,6 +49,7 @@ public class RaceTests : GameTest
 		Assert.Equal(Motorcycle.getInitialSpeed(), run.speed);
 		Run(1f);
 		Assert.InRange(run.speed, Motorcycle.getInitialSpeed() + 29 * Motorcycle.getAcceleration(), Motorcycle.getMaxSpeed());
+		Assert.True(RunningEffect.getScore() > 0);
 
 		Input.SetTouch(new Vector2(100, 400), TouchPhase.Began);
 		Run(0.5f);

@@ -74,9 +74,8 @@ public class PauseGame : MonoBehaviour
 				gameObject.transform.localPosition = cornerPosition;
 			}
 			yield return new WaitForSeconds((float)0.4);
+			fastClickAvoider = true;
 		}
-		// Also reached when the guard was false, so a blocked call still leaves the flag set.
-		fastClickAvoider = true;
 	}
 	
 	public virtual void detectState()

@@ -43,9 +43,8 @@ public class RestartButton : MonoBehaviour
 				 Application.LoadLevel(Application.loadedLevel);
 			}
 			yield return new WaitForSeconds((float)0.4);
+			fastClickAvoider = true;
 		}
-		// Reached even when the guard blocked entry.
-		fastClickAvoider = true;
 	}
 	public virtual void Main()
 	{

@@ -132,7 +132,10 @@ public class RunningEffect : MonoBehaviour
 			if(oldGround)
 				moveBackground();
 			if(countdownEnded && !isGameOver())
+			{
 				Accelerate();
+				distance += speed;
+			}
 		}
 		else
 		{
