@@ -1,6 +1,7 @@
 // The menu's jobs (first use, version pop-up, settings, gas, challenges, language) played through the menu scene as
 // the start builds it, and the challenge checks that the race's results rest on.
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -98,10 +99,19 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TimeAwayRefillsTenUnitsPerFiveMinutesAndASecondStartSeesIt()
 	{
+		// A first start where dates put the day first: the tank is full and its button says so.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Load(Scenes.Menu); }
+		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(100, Gas);
+		Assert.Equal("full_gas", GameObject.Find("BuyGasButton").GetComponent<UISprite>().spriteName);
+
+		// 12 minutes away: two refills, and the 2 minutes left over carry into the countdown.
 		LeaveGas(50, 12);
 		Load(Scenes.Menu);
 		Assert.Equal(70, Gas);
-		Assert.Equal("4:59", Label("GasCountdown"));
+		Assert.Equal("2:59", Label("GasCountdown"));
 		Assert.Equal(Text("gas"), Label("GasNext"));
 
 		Load(Scenes.Menu);

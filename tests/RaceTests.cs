@@ -51,6 +51,12 @@ public class RaceTests : GameTest
 		Assert.InRange(run.speed, Motorcycle.getInitialSpeed() + 29 * Motorcycle.getAcceleration(), Motorcycle.getMaxSpeed());
 		Assert.True(RunningEffect.getScore() > 0);
 
+		// While the bike speeds up, the road's texture moves on by one frame at the new speed.
+		Material road = GameObject.Find("Road").renderer.material;
+		float offset = road.mainTextureOffset.y;
+		Host.Step(Frame);
+		Assert.Equal(offset + Frame * Find<MaterialOffset>().speed, road.mainTextureOffset.y, 5);
+
 		Input.SetTouch(new Vector2(100, 400), TouchPhase.Began);
 		Run(0.5f);
 		Input.ReleaseTouch();
@@ -269,6 +275,19 @@ public class RaceTests : GameTest
 		Run(2f);
 		Assert.True(RunningEffect.isGameRunning());
 		Assert.True(int.Parse(score.text) > int.Parse(paused));
+
+		// A pause and a resume within one refresh of the score leave it counting at its one pace.
+		int before = int.Parse(score.text);
+		Run(3f);
+		int pace = int.Parse(score.text) - before;
+		string shown = score.text;
+		while (score.text == shown) Host.Step(Frame);
+		Click("PauseButton");
+		Run(0.4f);
+		Click("PauseButton");
+		before = int.Parse(score.text);
+		Run(3f);
+		Assert.InRange(int.Parse(score.text) - before, pace, pace * 3 / 2);
 
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(Frame);

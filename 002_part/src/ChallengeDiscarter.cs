@@ -34,7 +34,7 @@ public class ChallengeDiscarter : MonoBehaviour {
         }
     }
     void OnClick(){
-        if(ChargeAction()){
+        if(ch.GetArrayOfSelected().Exists(c => c.reward == type) && ChargeAction()){
             DiscardChallenge();
         }
     }

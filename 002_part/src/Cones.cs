@@ -29,8 +29,8 @@ public class Cones : MonoBehaviour {
     }
 
     /// <summary>
-    /// Keeps the object moving with the run for about 0.05 s, counted as deltaTime steps, then
-    /// restores the side tweens and destroys it.
+    /// Keeps the object moving with the run for about 0.05 s, counted in frame time, then restores
+    /// the side tweens and destroys it.
     /// </summary>
     IEnumerator DestroyWithDelay()
     {
@@ -41,7 +41,7 @@ public class Cones : MonoBehaviour {
 
             initialPosition = gameObject.transform.localPosition.y;
             gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, initialPosition - (run.GetSpeed() / deltaPositionDivider), gameObject.transform.localPosition.z);
-            timeElapsed += deltaTime;
+            timeElapsed += Time.deltaTime;
             yield return new WaitForSeconds(deltaTime);
         }
 

@@ -133,11 +133,12 @@ public class DistanceCounter : MonoBehaviour
 
 	public void ToggleScoreCounter()
 	{
-		// Restarting while a loop is already running would start a second coroutine and add
-		// distance twice as fast.
+		// A loop still waiting from before the toggle is stopped first, so only one loop adds
+		// distance.
 		controlVariable = !controlVariable;
 		if(controlVariable)
 		{
+			StopCoroutine("UpdateScore");
 			StartCoroutine("UpdateScore");
 		}
 	}

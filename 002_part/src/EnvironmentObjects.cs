@@ -46,7 +46,11 @@ public class EnvironmentObjects : MonoBehaviour {
     public void Initialize () {
         if(enabled){
             // With both sides on, each array holds maxObjects per side. For example, maxObjects 5
-            // gives 10 slots: left fills 0–4 and right fills 5–9.
+            // gives 10 slots: left fills 0–4 and right fills 5–9. Objects of an earlier call go first.
+            for(int i= 0;i<arraySize;i++){
+                Destroy(objectsTop[i]);
+                Destroy(objectsBottom[i]);
+            }
             arraySize= objectsOnLeft && objectsOnRight? maxObjects*2 : maxObjects;
             objectsTop = new GameObject[arraySize];
             objectsBottom = new GameObject[arraySize];

@@ -209,7 +209,7 @@ public class FBCallerGame : FBCaller {
         DebugGUI("\nResultado del GET IND:" + response.Text);
         string jsonString = response.Text;
 
-        // The response text must be a JSON object. Otherwise dict is null and TryGetValue throws.
+        // An error or a text that is not a JSON object leaves dict null, which counts as no data.
         Dictionary<string, object> dict = Json.Deserialize(jsonString) as Dictionary<string, object>;
 
         object dataStore;
@@ -217,7 +217,7 @@ public class FBCallerGame : FBCaller {
         List<string> nameList = new List<string>();
         List<int> scoreList = new List<int>();
 
-        if (dict.TryGetValue("data", out dataStore))
+        if (dict != null && dict.TryGetValue("data", out dataStore))
         {
             dataList = (List<object>)dataStore;
             DebugGUI("\nNum de info dentro de data: " + dataList.Count);

@@ -17,6 +17,7 @@ public class FBCallerMenu : FBCaller {
     public FBProfilePicLoader localLoader;
     public Texture noConnectionTexture;
     string message = string.Empty;
+    bool meQueryRetried;
 
     public GameObject[] enablers;
 
@@ -167,13 +168,13 @@ public class FBCallerMenu : FBCaller {
             else if (responseObject.TryGetValue("request", out obj))
             {
                 object rawList;
-                // When "request" is present, "to" is expected to be a list. Otherwise friendList
-                // is null.
+                // When "request" is present, "to" is expected to be a list. Otherwise no friend
+                // counts.
                 responseObject.TryGetValue("to", out rawList);
-                Util.Log("FRIENDS: " + rawList.ToString());
+                Util.Log("FRIENDS: " + rawList);
                 Util.Log("B4 typecast");
 
-                List<object> friendList = rawList as List<object>;
+                List<object> friendList = rawList as List<object> ?? new List<object>();
 
                 Debug.Log("Size of list:" + friendList.Count);
                 if(friendList.Count > 0)
@@ -203,10 +204,10 @@ public class FBCallerMenu : FBCaller {
             {
                 object rawList;
                 responseObject.TryGetValue("to", out rawList);
-                Util.Log("FRIENDS: " + rawList.ToString());
+                Util.Log("FRIENDS: " + rawList);
                 Util.Log("B4 typecast");
 
-                List<object> friendList = rawList as List<object>;
+                List<object> friendList = rawList as List<object> ?? new List<object>();
 
                 Debug.Log("Size of list:" + friendList.Count);
                 if(friendList.Count > 0)
@@ -274,6 +275,7 @@ public class FBCallerMenu : FBCaller {
 	protected override void OnLoggedIn()
 	{
 		base.OnLoggedIn();
+		meQueryRetried = false;
 		FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback, null);
 		// The coroutine is started by name, so renaming LoadPicture breaks this silently.
 		if(profileTexture != null && profileTexture != noConnectionTexture)
@@ -286,8 +288,12 @@ public class FBCallerMenu : FBCaller {
 		if (result.Error != null)
 		{
 			Debug.LogError(result.Error);
-			// On error the same query is retried at once, with no limit or delay.
-			FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback, null);
+			// On error the same query is retried once per login.
+			if(!meQueryRetried)
+			{
+				meQueryRetried = true;
+				FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback, null);
+			}
 			return;
 		}
 

@@ -18,7 +18,7 @@ public class GasBar : MonoBehaviour {
 		// Writes the value back so the key exists from the first run.
 		actualValue = PlayerPrefs.GetFloat ("ks_gas", 100f);
 		PlayerPrefs.SetFloat ("ks_gas", actualValue);
-		string lastSave = PlayerPrefs.GetString ("ks_gas_time", "11/14/2014 2:00:00 PM");
+		string lastSave = PlayerPrefs.GetString ("ks_gas_time", new System.DateTime (2014, 11, 14, 14, 0, 0) + "");
 		System.DateTime old = System.DateTime.Parse (lastSave);
 		System.DateTime current = System.DateTime.Now;
 		double diff = current.Subtract (old).TotalMinutes;

@@ -75,10 +75,10 @@ public class GasTimer : MonoBehaviour {
 			diff = diff - 5;
 			if (hitMax){ break; }
 		}
-		// After catch-up the clock restarts from now, so any leftover part of a 5-minute period is
-		// lost.
+		// After catch-up the clock restarts from now less the leftover part of a 5-minute period,
+		// which carries into the countdown.
 		if (!hitMax && isDiff) {
-			PlayerPrefs.SetString("ks_gas_time",  System.DateTime.Now + "");
+			PlayerPrefs.SetString("ks_gas_time",  System.DateTime.Now.AddMinutes(-diff) + "");
 			string timeSaved = PlayerPrefs.GetString("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = System.DateTime.Parse (timeSaved);
 		} else if (hitMax) {

@@ -105,11 +105,11 @@ public class GasTimerGame : MonoBehaviour
 			if(detener){break;}
 		}
 		
-		// The saved time is reset to now only if at least one refill was added and the tank is not
-		// yet full.
+		// The saved time is moved on to now less the leftover minutes only if at least one refill
+		// was added and the tank is not yet full.
 		if(!detener && lapse)
 		{
-			PlayerPrefs.SetString ("ks_gas_time", DateTime.Now + "");
+			PlayerPrefs.SetString ("ks_gas_time", DateTime.Now.AddMinutes(-diff) + "");
 			string tisofar = PlayerPrefs.GetString ("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = DateTime.Parse (tisofar);
 		}

@@ -13,6 +13,6 @@ public class MaterialOffset : MonoBehaviour {
     void Update () {
         // Scrolls the texture vertically, faster as running speed rises above speed0.
         speed = speed0+run.speed*multiplier;
-        renderer.material.mainTextureOffset = new Vector2(0, Time.time * speed);
+        renderer.material.mainTextureOffset = new Vector2(0, renderer.material.mainTextureOffset.y + Time.deltaTime * speed);
     }
 }

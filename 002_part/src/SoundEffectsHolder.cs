@@ -83,7 +83,7 @@ public class SoundEffectsHolder : MonoBehaviour {
     /// the start.
     /// </summary>
     private void Play(AudioSource audioSelected){
-        if(audioEnabled && audioSelected.audio!=null){
+        if(audioEnabled && audioSelected!=null){
             if(audioSelected.isPlaying){
                 audioSelected.Stop();
                 audioSelected.Play();

@@ -21,12 +21,12 @@ public class SpeedometerDigitalNGUI : MonoBehaviour {
             float speed = Mathf.Round(run.getSpeed()*10000*2.3f);
             speed = speed/10;
             
-            string res= speed+"";
+            string res= speed.ToString(System.Globalization.CultureInfo.InvariantCulture);
             if(res.Contains(".")){
-                label.text = speed+"";
+                label.text = res;
             }
             else{
-                label.text = speed+".0";
+                label.text = res+".0";
             }
         }
     }

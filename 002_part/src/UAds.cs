@@ -18,7 +18,7 @@ public class UAds : MonoBehaviour
 		void Awake ()
 		{
 				string storeID = string.Empty;
-				storeID = android_ID;
+				storeID = Application.platform == RuntimePlatform.IPhonePlayer ? ios_ID : android_ID;
 				isEnabled = VideoGasManager.unityAdsEnabled;
 				if (isEnabled) {
 						if (Advertisement.isSupported) {

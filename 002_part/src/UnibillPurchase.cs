@@ -21,7 +21,7 @@ public class UnibillPurchase : MonoBehaviour
 		public GameObject[] prices;
 		public int oldCount;
 		private string sceneName;
-		private int indexOfItem;
+		private static int indexOfItem;
 
 		void Start()
 		{
