@@ -16,18 +16,15 @@ public class GasNeedle : UnityEngine.MonoBehaviour {
         float newRot = (this.maxRotationDeg + dif);
         // localEulerAngles is a struct copy, so it is changed and then assigned back to keep X and
         // Y as they are.
-        UnityEngine.Vector3 mTransformVector3 = this.transform.localEulerAngles;
-        float localEulerAnglesZ = newRot;
-        mTransformVector3.z = localEulerAnglesZ;
-        this.transform.localEulerAngles = mTransformVector3;
+        UnityEngine.Vector3 angles = this.transform.localEulerAngles;
+        angles.z = newRot;
+        this.transform.localEulerAngles = angles;
     }
     
     public virtual void SetFullTank() {
-        float newRot = this.maxRotationDeg;
-        UnityEngine.Vector3 mTransformVector5 = this.transform.localEulerAngles;
-        float localEulerAnglesZ2 = newRot;
-        mTransformVector5.z = localEulerAnglesZ2;
-        this.transform.localEulerAngles = mTransformVector5;
+        UnityEngine.Vector3 angles = this.transform.localEulerAngles;
+        angles.z = this.maxRotationDeg;
+        this.transform.localEulerAngles = angles;
     }
     
     public virtual void Main() {

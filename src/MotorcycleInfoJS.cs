@@ -53,10 +53,9 @@ public class MotorcycleInfoJS : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual MotoMapAttributes GetAttributes(MotoMapAttributes[] info, MapTypes type) {
         int i = 0;
-        MotoMapAttributes[] tmp_0 = info;
         {
-            while ((i < tmp_0.Length)) {
-                MotoMapAttributes attributes = tmp_0[i];
+            while ((i < info.Length)) {
+                MotoMapAttributes attributes = info[i];
                 if ((attributes.type == type)) {
                     return attributes;
                 }
