@@ -114,11 +114,11 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
             // Recomputed every frame so that a change in screen width, such as rotation, still
             // splits touches at the centre.
             this.screenMidPoint = (UnityEngine.Screen.width / 2);
-            ControlType tmp_0 = this.controlType;
-            if ((tmp_0 == ControlType.TouchScreen)) {
+            ControlType currentType = this.controlType;
+            if ((currentType == ControlType.TouchScreen)) {
                 this.DetectTouchEvent();
             }
-            else if ((tmp_0 == ControlType.Tilt)) {
+            else if ((currentType == ControlType.Tilt)) {
                 this.DetectTiltEvent();
             }
             else {
@@ -146,13 +146,13 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
     /// Tilt comes right after TouchScreen in the enum.
     /// </summary>
     public virtual void ToggleControlMode() {
-        ControlType tmp_1 = this.controlType;
-        if ((tmp_1 == ControlType.TouchScreen)) {
-            this.controlType = ((ControlType)((this.controlType + 1)));
+        ControlType currentType = this.controlType;
+        if ((currentType == ControlType.TouchScreen)) {
+            this.controlType = (this.controlType + 1);
             UnityEngine.PlayerPrefs.SetInt("ks_control", ((int)(this.controlType)));
         }
         else {
-            if ((tmp_1 == ControlType.Tilt)) {
+            if ((currentType == ControlType.Tilt)) {
                 this.controlType = ControlType.TouchScreen;
                 UnityEngine.PlayerPrefs.SetInt("ks_control", ((int)(this.controlType)));
             }
@@ -242,10 +242,10 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
     
     public virtual void DetectTouchEvent() {
         if ((UnityEngine.Input.touchCount > 0)) {
-            UnityEngine.Touch[] tmp_2 = UnityEngine.Input.touches;
+            UnityEngine.Touch[] touches = UnityEngine.Input.touches;
             {
-                for (int tmp_3 = 0; (tmp_3 < tmp_2.Length); tmp_3++) {
-                    UnityEngine.Touch touch = tmp_2[tmp_3];
+                for (int i = 0; (i < touches.Length); i++) {
+                    UnityEngine.Touch touch = touches[i];
                     UnityEngine.Vector3 worldPoint = this.cameraForInput.ScreenToWorldPoint(touch.position);
                     UnityEngine.Vector2 position = new UnityEngine.Vector2(worldPoint.x, worldPoint.y);
                     // Touches on the dead zone's collider are ignored. OverlapPoint returns only
@@ -268,13 +268,13 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
     public virtual void ValidTouchInput(UnityEngine.Touch touch) {
         bool leftOrRigth = this.getFingerPosition(touch.position);
         int moveFlag = -1;
-        UnityEngine.TouchPhase tmp_4 = touch.phase;
-        if ((tmp_4 == UnityEngine.TouchPhase.Began)) {
+        UnityEngine.TouchPhase phase = touch.phase;
+        if ((phase == UnityEngine.TouchPhase.Began)) {
             moveFlag = (!leftOrRigth? 0 : 1);
             this.setMoveFlag(leftOrRigth, touch.position);
         }
         else {
-            if ((tmp_4 == UnityEngine.TouchPhase.Ended)) {
+            if ((phase == UnityEngine.TouchPhase.Ended)) {
                 int leftOrRigthInt = (!leftOrRigth? 0 : 1);
                 if (((leftOrRigthInt != 0) 
                             && (this.right == true))) {
@@ -425,12 +425,11 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
                 // With friction the position is set directly; without it, a force is applied to
                 // the rigidbody instead.
                 if ((Motorcycle.tireFriction == true)) {
-                    float gTransformPositionX = (this.gameObject.transform.position.x 
+                    float newX = (this.gameObject.transform.position.x 
                             + this.rightAcum);
-                    UnityEngine.Vector3 mTransformPosition = this.gameObject.transform.position;
-                    float positionX = gTransformPositionX;
-                    mTransformPosition.x = positionX;
-                    this.gameObject.transform.position = mTransformPosition;
+                    UnityEngine.Vector3 newPosition = this.gameObject.transform.position;
+                    newPosition.x = newX;
+                    this.gameObject.transform.position = newPosition;
                 }
                 else {
                     this.gameObject.rigidbody2D.AddForce(new UnityEngine.Vector2(8, 0));
@@ -444,12 +443,11 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
             this.leftAcum = (this.leftAcum + delta);
             if ((this.gameObject.transform.position.x >= (-RunningEffect.getScreenWidthUnits() / 2))) {
                 if ((Motorcycle.tireFriction == true)) {
-                    float gTransformPositionX1 = (this.gameObject.transform.position.x 
+                    float newX = (this.gameObject.transform.position.x 
                             - this.leftAcum);
-                    UnityEngine.Vector3 mTransformPosition1 = this.gameObject.transform.position;
-                    float positionX1 = gTransformPositionX1;
-                    mTransformPosition1.x = positionX1;
-                    this.gameObject.transform.position = mTransformPosition1;
+                    UnityEngine.Vector3 newPosition = this.gameObject.transform.position;
+                    newPosition.x = newX;
+                    this.gameObject.transform.position = newPosition;
                 }
                 else {
                     this.gameObject.rigidbody2D.AddForce(new UnityEngine.Vector2(-8, 0));
@@ -462,12 +460,11 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
             if ((this.transform.position.x < 0)) {
                 if ((this.gameObject.transform.position.x < (RunningEffect.getScreenWidthUnits() / 2))) {
                     if ((Motorcycle.tireFriction == true)) {
-                        float gTransformPositionX2 = (this.gameObject.transform.position.x 
+                        float newX = (this.gameObject.transform.position.x 
                                 + (this.xSpeed / 2));
-                        UnityEngine.Vector3 mTransformPosition2 = this.gameObject.transform.position;
-                        float positionX2 = gTransformPositionX2;
-                        mTransformPosition2.x = positionX2;
-                        this.gameObject.transform.position = mTransformPosition2;
+                        UnityEngine.Vector3 newPosition = this.gameObject.transform.position;
+                        newPosition.x = newX;
+                        this.gameObject.transform.position = newPosition;
                     }
                     else {
                         this.gameObject.rigidbody2D.AddForce(new UnityEngine.Vector2(2.5f, 0));
@@ -479,12 +476,11 @@ public class PandaScript1 : UnityEngine.MonoBehaviour {
             if ((this.transform.position.x > 0)) {
                 if ((this.gameObject.transform.position.x >= (-RunningEffect.getScreenWidthUnits() / 2))) {
                     if ((Motorcycle.tireFriction == true)) {
-                        float gTransformPositionX3 = (this.gameObject.transform.position.x 
+                        float newX = (this.gameObject.transform.position.x 
                                 - (this.xSpeed / 2));
-                        UnityEngine.Vector3 mTransformPosition3 = this.gameObject.transform.position;
-                        float positionX3 = gTransformPositionX3;
-                        mTransformPosition3.x = positionX3;
-                        this.gameObject.transform.position = mTransformPosition3;
+                        UnityEngine.Vector3 newPosition = this.gameObject.transform.position;
+                        newPosition.x = newX;
+                        this.gameObject.transform.position = newPosition;
                     }
                     else {
                         this.gameObject.rigidbody2D.AddForce(new UnityEngine.Vector2(-2.5f, 0));
