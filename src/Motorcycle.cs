@@ -37,7 +37,7 @@ public class Motorcycle : UnityEngine.MonoBehaviour {
         Motorcycle.initialSpeed = Constant.INI_SPEED;
         // These PlayerPrefs keys must match the ones written by the setters below, or saved values
         // will not be read back.
-        Motorcycle.initialXSpeed = UnityEngine.PlayerPrefs.GetFloat("moto_xspe0", 0.13f);
+        Motorcycle.initialXSpeed = UnityEngine.PlayerPrefs.GetFloat("moto_xspe0", Constant.INI_X_SPEED);
         Motorcycle.acceleration = UnityEngine.PlayerPrefs.GetFloat("moto_acce", 0.000008f);
         Motorcycle.maxSpeed = UnityEngine.PlayerPrefs.GetFloat("moto_spee", 0.2f);
         Motorcycle.turboValue = UnityEngine.PlayerPrefs.GetFloat("moto_turb", 0.12f);
@@ -175,9 +175,8 @@ public class Motorcycle : UnityEngine.MonoBehaviour {
     
     public static void SetCompatibility(bool compatible) {
         Motorcycle.mapCompatible = compatible;
-        // The local is named tireFS here too, but it holds the compatibility flag.
-        int tireFS = System.Convert.ToInt32(Motorcycle.mapCompatible);
-        UnityEngine.PlayerPrefs.SetInt("moto_compatible", tireFS);
+        int compatibleValue = System.Convert.ToInt32(Motorcycle.mapCompatible);
+        UnityEngine.PlayerPrefs.SetInt("moto_compatible", compatibleValue);
     }
     
     public virtual void Main() {
