@@ -106,9 +106,9 @@ public class RunningEffect : MonoBehaviour
 	}
 	
 	// Hacer sombra al texto
-	public virtual TextMesh putShadow(TextMesh obj, Color col)
+	public virtual TextMesh putShadow(TextMesh textMesh, Color col)
 	{
-		TextMesh shadow = ((TextMesh) (Instantiate (obj, obj.transform.position, Quaternion.identity)));
+		TextMesh shadow = ((TextMesh) (Instantiate (textMesh, textMesh.transform.position, Quaternion.identity)));
 		
 		// The shadow is offset 0.05 right, 0.04 down and 0.01 further back in z.
 		shadow.transform.position = new Vector3((float) (shadow.transform.position.x + 0.05), shadow.transform.position.y, shadow.transform.position.z);
@@ -159,12 +159,12 @@ public class RunningEffect : MonoBehaviour
 	}
 	
 	// Velocidad aumenta segun la velocidad turbo de la moto.
-	public virtual void Accelerate (bool flag)
+	public virtual void Accelerate (bool turboOn)
 	{
 		// While turbo is on, plain Accelerate does nothing, so only the turbo cap applies.
-		turbo = flag;
+		turbo = turboOn;
 		
-		if(flag)
+		if(turboOn)
 		{
 			if(!(speed<Motorcycle.getFullMaxSpeed()))
 				speed = Motorcycle.getFullMaxSpeed();
@@ -179,11 +179,11 @@ public class RunningEffect : MonoBehaviour
 	}
 	
 	// Desacelera si termina el boton turbo
-	public virtual void Desacelerate (bool flag)
+	public virtual void Desacelerate (bool turboWasOn)
 	{
 		turbo = false;
 		// Removes one turbo step only; speed is not clamped here.
-		if(flag)
+		if(turboWasOn)
 			speed -= Motorcycle.getTurbo();
 	}
 	
@@ -323,12 +323,12 @@ public class RunningEffect : MonoBehaviour
 	{
 		return eog;
 	}
-	// Completa la cadena shor con ceros hasta el num indicado
-	public virtual string completeSizeLeft(int num, string word, string character)
+	// Completa la cadena shor con ceros hasta el length indicado
+	public virtual string completeSizeLeft(int length, string word, string character)
 	{
 		// A negative or zero gap leaves the word unchanged; the character argument is not used,
 		// zeros are always added.
-		int left = num - word.Length;
+		int left = length - word.Length;
 		for(int i=0; i<left; i++)
 		{
 			word = "0" + word;
@@ -351,9 +351,9 @@ public class RunningEffect : MonoBehaviour
 		return restartOnUnpause;
 	}
 	
-	public virtual void setDefaultSpeedMultiplier(float speed)
+	public virtual void setDefaultSpeedMultiplier(float speedMultiplier)
 	{
-		defaultSpeedMultiplier = speed;
+		defaultSpeedMultiplier = speedMultiplier;
 	}
 	public virtual float getDefaultSpeedMultiplier()
 	{
@@ -363,8 +363,7 @@ public class RunningEffect : MonoBehaviour
 	// Clonar el suelo
 	public virtual GameObject cloneGround()
 	{
-		GameObject groundClone = (GameObject) (Instantiate (ground, new Vector3(0, clonePosition, 0), Quaternion.identity));		
-		return groundClone;
+		return (GameObject) (Instantiate (ground, new Vector3(0, clonePosition, 0), Quaternion.identity));
 	}
 	
 	public static bool isGameRunning()
