@@ -124,10 +124,10 @@ public class ChallengeListShower : MonoBehaviour {
 		
 		int cont = 0;
 		
-		ChallengeList eda = (ChallengeList)challengesObject.GetComponent("ChallengeList");
+		ChallengeList challengeList = (ChallengeList)challengesObject.GetComponent("ChallengeList");
 
 		// Get Selected Challenges
-        challenges = eda.selectedChallenges;
+        challenges = challengeList.selectedChallenges;
 		
 		// challenges is the same list object ChallengeList fills, so polling every 0.1 s sees its
 		// additions. It keeps waiting for as long as the list stays empty.

@@ -28,10 +28,10 @@ public class GasTimerGame : MonoBehaviour
 			string tisofar = PlayerPrefs.GetString ("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = DateTime.Parse (tisofar);
 			
-			DateTime now1 = DateTime.Now;
+			DateTime now = DateTime.Now;
 			// Example: 12 minutes since the saved time gives two refills of 10, then 2 minutes
 			// carry into the countdown.
-			double diff = now1.Subtract(then).TotalMinutes;
+			double diff = now.Subtract(then).TotalMinutes;
 			
 			PairTimeWithDiff(diff);
 		}
@@ -125,23 +125,23 @@ public class GasTimerGame : MonoBehaviour
 	/// </summary>
 	public bool IncreaseGasBar(bool noCoroutines)
 	{
-		bool a = false;
+		bool tankFull = false;
 		gasBar.IncreaseValue(10f);
 		if(gasBar.actualValue == 100)
 		{
-			a = true;
+			tankFull = true;
 		}
 		else
 		{
-			a = false;
+			tankFull = false;
 		}
 		
-		return a;
+		return tankFull;
 	}
 	
 	public bool IncreaseGasBar()
 	{
-		bool a = false;
+		bool tankFull = false;
 		StopCoroutine ("UpdateLabel");
 		gasBar.IncreaseValue(10f);
 		if(gasBar.actualValue < 100)
@@ -151,14 +151,14 @@ public class GasTimerGame : MonoBehaviour
 			string tisofar = PlayerPrefs.GetString ("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = DateTime.Parse (tisofar);
 			StartCoroutine("UpdateLabel");
-			a = false;
+			tankFull = false;
 		}
 		else
 		{
-			a = true;
+			tankFull = true;
 		}
 		
-		return a;
+		return tankFull;
 	}
 
 	public bool IsTankFull()

@@ -107,15 +107,15 @@ public class VideoGasManager : MonoBehaviour {
 	/// </summary>
 	public void EnableIfReady(){
 		if (videoLoaded) {
-			foreach(GameObject obj in extraButtons){
-				obj.SetActive(true);
+			foreach(GameObject extraButton in extraButtons){
+				extraButton.SetActive(true);
 			}
 		}
 	}
 
 	public void DisableExtraButtons(){
-		foreach(GameObject obj in extraButtons){
-			obj.SetActive(false);
+		foreach(GameObject extraButton in extraButtons){
+			extraButton.SetActive(false);
 		}
 	}
 
