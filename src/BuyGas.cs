@@ -106,8 +106,7 @@ public class BuyGas : MonoBehaviour {
 	private string GetToday(){
 		System.DateTime today = System. DateTime.Now;
 		// No zero padding, so for example 5 March 2015 becomes "5_3_2015".
-		string formattedDate = today.Day + "_" + today.Month + "_" + today.Year;
-		return  formattedDate;
+		return today.Day + "_" + today.Month + "_" + today.Year;
 	}
 	
 	public void BuyGasoline(){

@@ -19,8 +19,7 @@ public class VideoController : MonoBehaviour {
   // Update is called once per frame
   void Update () {
     if( cont < images.Length) {
-      Texture t = (Texture) images[cont];
-      material.mainTexture = t;
+      material.mainTexture = (Texture) images[cont];
       cont++;
     }
     else if(loop) {

@@ -254,22 +254,19 @@ public class VideoGasManager : MonoBehaviour {
 		case TypeOfReward.Gas:
 			Debug.Log("OnVideoSuccess.TypeOfReward.Gas");
 			ExecuteGasReward();
-			string containerGas = label.GetLabel("video_gas_reward_1")+numGasBarsReward+label.GetLabel("video_gas_reward_2");
-			labelText = containerGas;
+			labelText = label.GetLabel("video_gas_reward_1")+numGasBarsReward+label.GetLabel("video_gas_reward_2");
 			popUp.Initialize();
 			break;
 		case TypeOfReward.Coins:
 			Debug.Log("OnVideoSuccess.TypeOfReward.Coins");
 			ExecuteCoinReward();
-			string containerCoin = label.GetLabel("video_coin_reward_1")+numCoinsRewarded+label.GetLabel("video_coin_reward_2");
-			labelText = containerCoin;
+			labelText = label.GetLabel("video_coin_reward_1")+numCoinsRewarded+label.GetLabel("video_coin_reward_2");
 			popUp.Initialize();
 			break;
 		case TypeOfReward.Multiplier:
 			Debug.Log("OnVideoSuccess.TypeOfReward.Multiplier");
 			ExecuteMultiplierReward();
-			string containerMultiplier = label.GetLabel("video_multiplier_reward_1")+numMultiplierToCoins+label.GetLabel("video_multiplier_reward_2");
-			labelText = containerMultiplier;
+			labelText = label.GetLabel("video_multiplier_reward_1")+numMultiplierToCoins+label.GetLabel("video_multiplier_reward_2");
 			popUp.Initialize();
 			break;
 		}
