@@ -4,12 +4,12 @@ public class ButtonController : MonoBehaviour {
     public PandaScript1 panda;
     public UISprite spL;
     public UISprite spR;
-    private bool enabled;
+    private bool controlsVisible;
 
     void Awake () {
         // ks_controls_visible is read once, defaulting to visible. The buttons start hidden, and
         // Enable shows them only if the setting allows.
-        enabled = PlayerPrefs.GetInt("ks_controls_visible", 1) == 1 ? true : false;
+        controlsVisible = PlayerPrefs.GetInt("ks_controls_visible", 1) == 1 ? true : false;
         gameObject.SetActive(false);
     }
 
@@ -30,7 +30,7 @@ public class ButtonController : MonoBehaviour {
     }
 
     public void Enable () {
-        if(enabled)
+        if(controlsVisible)
             gameObject.SetActive(true);
     }
 
