@@ -55,8 +55,8 @@ public class BuyCrowns : MonoBehaviour {
 			// from PlayerPrefs.
 			PlayerPrefs.SetInt(coinKeyString, coins);
 			PlayerPrefs.SetInt(keyString, lv);
-			foreach(CurrencyCount CurrencyCount in refreshers){
-				CurrencyCount.RefreshValues();
+			foreach(CurrencyCount refresher in refreshers){
+				refresher.RefreshValues();
 			}
 			EventDelegate.Execute(onPurchaseSuccess);
 		} else {

@@ -33,8 +33,8 @@ public class Evolve : MonoBehaviour {
         ball.SetActive(false);
         gameObject.GetComponent<SpriteRenderer>().enabled = true;
         gameObject.GetComponent<TweenRotation>().enabled = true;
-        foreach(Sprite event_ in items){
-            gameObject.GetComponent<SpriteRenderer>().sprite = event_;
+        foreach(Sprite sprite in items){
+            gameObject.GetComponent<SpriteRenderer>().sprite = sprite;
             if(animated){
                 scale.enabled = true;
             }

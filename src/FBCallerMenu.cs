@@ -158,14 +158,14 @@ public class FBCallerMenu : FBCaller {
         if (result != null)
         {
             var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object>;
-            object obj = 0;
+            object value = 0;
             // "cancelled" is checked before "request", so a response holding both counts as
             // cancelled.
-            if (responseObject.TryGetValue("cancelled", out obj))
+            if (responseObject.TryGetValue("cancelled", out value))
             {
                 Util.Log("Request cancelled");
             }
-            else if (responseObject.TryGetValue("request", out obj))
+            else if (responseObject.TryGetValue("request", out value))
             {
                 object rawList;
                 // When "request" is present, "to" is expected to be a list. Otherwise no friend
@@ -195,12 +195,12 @@ public class FBCallerMenu : FBCaller {
         if (result != null)
         {
             var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object>;
-            object obj = 0;
-            if (responseObject.TryGetValue("cancelled", out obj))
+            object value = 0;
+            if (responseObject.TryGetValue("cancelled", out value))
             {
                 Util.Log("Request cancelled");
             }
-            else if (responseObject.TryGetValue("request", out obj))
+            else if (responseObject.TryGetValue("request", out value))
             {
                 object rawList;
                 responseObject.TryGetValue("to", out rawList);

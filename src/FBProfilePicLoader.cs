@@ -14,8 +14,8 @@ public class FBProfilePicLoader : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("ks_facebook_login",0) == 1) {
 			// Without an assigned reference, it finds the menu object by its "FB_menu" tag.
 			if (fb == null){
-				GameObject obj = GameObject.FindGameObjectWithTag("FB_menu");
-				StartCoroutine( obj.GetComponent<FBCallerMenu>().LoadLocalPicture());
+				GameObject fbMenu = GameObject.FindGameObjectWithTag("FB_menu");
+				StartCoroutine( fbMenu.GetComponent<FBCallerMenu>().LoadLocalPicture());
 				pictureLoaded = true;
 			} else{
 				StartCoroutine(fb.LoadLocalPicture());

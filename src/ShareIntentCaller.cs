@@ -56,8 +56,8 @@ public class ShareIntentCaller : MonoBehaviour {
 
 	IEnumerator InviteFriendsAndroidIntent(){
 		// The Java method takes the activity and the message text, in that order.
-		object[] aa = { activity, label };
-		jclass.CallStatic("shareIntent", aa );
+		object[] intentArgs = { activity, label };
+		jclass.CallStatic("shareIntent", intentArgs );
 		yield return new WaitForSeconds(0.0f);
 	}
 
