@@ -39,9 +39,9 @@ public class CoinCounter : MonoBehaviour
         return 0;
     }
 
-    public void DecreaseCoins(int num)
+    public void DecreaseCoins(int amount)
     {
-        coinCounter -= num;
+        coinCounter -= amount;
         coins.text = "" + coinCounter;
         buyer.CheckForEnable();
         UpdateStateManager();
@@ -51,10 +51,10 @@ public class CoinCounter : MonoBehaviour
 	/// <summary>
 	/// Writes straight to the saved total, leaving the round counter unchanged.
 	/// </summary>
-	public void Add(int num)
+	public void Add(int amount)
 	{
 		int actualScore = PlayerPrefs.GetInt("ks_coins", 0);
-		actualScore += num;
+		actualScore += amount;
 		PlayerPrefs.SetInt("ks_coins", actualScore);
 		coins.text = "" + actualScore;
 	}  
