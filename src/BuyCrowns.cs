@@ -61,8 +61,7 @@ public class BuyCrowns : MonoBehaviour {
 			EventDelegate.Execute(onPurchaseSuccess);
 		} else {
 			// With too few coins, the price label shows the localized error text in red.
-			string str = gameObject.GetComponent<LabelManager> ().GetLabel ();
-			itemPrice.text = str;
+			itemPrice.text = gameObject.GetComponent<LabelManager> ().GetLabel ();
 			itemPrice.color = Color.red;
 		}
 	}

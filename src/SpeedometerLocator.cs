@@ -22,9 +22,7 @@ public class SpeedometerLocator : MonoBehaviour
 	{
 		Rect area = camera.pixelRect;
 
-		float randomCoord = area.xMin;
-
-		Vector3 corner = camera.ScreenToWorldPoint(new Vector3(randomCoord, area.yMin, z));
+		Vector3 corner = camera.ScreenToWorldPoint(new Vector3(area.xMin, area.yMin, z));
 
 		Vector3 pos = new Vector3(corner.x + xOffset, corner.y + yOffset, corner.z);
 

@@ -115,7 +115,6 @@ public class TurboChargerGUI : MonoBehaviour {
         panda.enableCrashes = false;
         state = 0;
         float timeHops = turboDuration / maxStates;
-        int cont = maxStates;
         for (int i = maxStates; i >= 0; i--)
         {
             sr.spriteName = turbos[i];
