@@ -11,7 +11,6 @@ public class LanguagePicker : MonoBehaviour
 		public TweenAlpha[] hiders;
 
 		string lang = string.Empty;
-		static Dictionary<string, int> nf;
 	
 		void Start ()
 		{
