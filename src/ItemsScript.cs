@@ -100,9 +100,9 @@ public class ItemsScript : MonoBehaviour
 		Vector3 initialPos = new Vector3(getRandomX(),initialPosition.y,gameObject.transform.position.z);
 		// Instantiate copies this object including isInstance, so the flag is set on the clone
 		// right after; the template itself never moves.
-		GameObject i = (GameObject)Instantiate(this.gameObject,initialPos,Quaternion.identity);
-		i.GetComponent<ItemsScript>().isInstance = true;
-		i.transform.parent =this.gameObject.transform.parent;
+		GameObject clone = (GameObject)Instantiate(this.gameObject,initialPos,Quaternion.identity);
+		clone.GetComponent<ItemsScript>().isInstance = true;
+		clone.transform.parent =this.gameObject.transform.parent;
 	}
 
 	public virtual void SetSprite(Sprite sp)

@@ -33,8 +33,8 @@ public class RubController : MonoBehaviour {
         {
             rubCounter++;
              
-            Vector2 newVector;
-            newVector = new Vector2();
+            Vector2 forcePoint;
+            forcePoint = new Vector2();
             foreach (ContactPoint2D p in collision.contacts)
             {
                 // Clones keep the template's z so they draw at the same depth. Flagging them as
@@ -45,7 +45,7 @@ public class RubController : MonoBehaviour {
 				spk.transform.parent = sparks.transform.parent;
                 // Only the last contact point survives the loop and becomes the point where the
                 // force is applied.
-                newVector = new Vector2(p.point.x, p.point.y);
+                forcePoint = new Vector2(p.point.x, p.point.y);
             }
 
             Vector2 objectpos = collision.transform.position;
@@ -56,7 +56,7 @@ public class RubController : MonoBehaviour {
             // A 180 degree turn about X negates y, e.g. vel (2, 3) becomes (2, -3).
             Vector3 newdirection = Quaternion.AngleAxis(180, new Vector3(1, 0, 0)) * new Vector3(vel.x, vel.y, 0);
 
-            collision.gameObject.rigidbody2D.AddForceAtPosition(new Vector2(newdirection.x, newdirection.y), newVector);
+            collision.gameObject.rigidbody2D.AddForceAtPosition(new Vector2(newdirection.x, newdirection.y), forcePoint);
 			EventDelegate.Execute(onRubChange);
         }
     }
