@@ -9,12 +9,12 @@ public class PauseButton : MonoBehaviour
 	public RunningEffect run;
 	public List<EventDelegate> pauseActions;
 
-	private bool enabled = true;
+	private bool shown = true;
 
 	// Use this for initialization
 	void Start () 
 	{
-		this.gameObject.SetActive(enabled);
+		this.gameObject.SetActive(shown);
 	}
 	
 	// Update is called once per frame
@@ -25,8 +25,8 @@ public class PauseButton : MonoBehaviour
 
 	public void ToggleActive()
 	{
-		enabled = !enabled;
-		this.gameObject.SetActive(enabled);
+		shown = !shown;
+		this.gameObject.SetActive(shown);
 	}
 
 	public void Disable()
