@@ -45,14 +45,14 @@ public class DistanceCounter : MonoBehaviour
 	public System.Collections.Generic.List<EventDelegate> onTweenEndTutorial;
 
 	public System.Collections.Generic.List<EventDelegate> onTriggerTurns;
-	private bool controlVariable = true;
+	private bool counting = true;
 
 	public bool autoUpdateOnFacebook = true;
 
 
 	void Start () 
 	{
-		controlVariable = true;
+		counting = true;
 		initializedTurns = false;
 		newBest = false;
 		gameEnded = false;
@@ -76,7 +76,7 @@ public class DistanceCounter : MonoBehaviour
 	{
 		// Runs until toggled off or stopped; each pass adds the distance covered in one
 		// refreshRate interval.
-		while(controlVariable && !stop)
+		while(counting && !stop)
 		{
 			double speed = run.getSpeed();
 			// Example: speed 0.01 gives 15, plus 10 is 25, divided by 3.6 is about 6.94, and with
@@ -135,8 +135,8 @@ public class DistanceCounter : MonoBehaviour
 	{
 		// A loop still waiting from before the toggle is stopped first, so only one loop adds
 		// distance.
-		controlVariable = !controlVariable;
-		if(controlVariable)
+		counting = !counting;
+		if(counting)
 		{
 			StopCoroutine("UpdateScore");
 			StartCoroutine("UpdateScore");
@@ -158,12 +158,12 @@ public class DistanceCounter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Left-pads with "0" up to num characters; the character argument is not used. A word already
-	/// num long or longer comes back unchanged.
+	/// Left-pads with "0" up to length characters; the character argument is not used. A word already
+	/// length long or longer comes back unchanged.
 	/// </summary>
-	private string completeSizeLeft(int num, string word, string character)
+	private string completeSizeLeft(int length, string word, string character)
 	{
-		for(int i = (num - word.Length), j = 0; j < i; j++)
+		for(int i = (length - word.Length), j = 0; j < i; j++)
 		{
 			word = "0" + word;
 		}
