@@ -143,8 +143,8 @@ public class GasTimer : MonoBehaviour {
 		}
 	}
 	
-	public void SetAllowLoseFocus(bool b){
-		allowLoseFocus = b;
+	public void SetAllowLoseFocus(bool allow){
+		allowLoseFocus = allow;
 	}
 	
 	void OnApplicationFocus( bool focusStatus ) {

@@ -27,13 +27,13 @@ public class Initialization : MonoBehaviour {
 
 	}
 	
-	void InvitationDelegate(Invitation inv, bool a)
+	void InvitationDelegate(Invitation inv, bool shouldAutoAccept)
 	{
 	
 	
 	}
 	
-	void MatchDelegate(TurnBasedMatch turnbased, bool a)
+	void MatchDelegate(TurnBasedMatch turnbased, bool shouldAutoLaunch)
 	{
 
 	
