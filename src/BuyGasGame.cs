@@ -29,8 +29,7 @@ public class BuyGasGame : MonoBehaviour {
 		} else {
 			// With too few coins nothing is deducted; the price label is swapped for localized
 			// text in red and the coin icon is hidden.
-			string labelToInsert = gameObject.GetComponent<LabelManager>().GetLabel();
-			itemPrice.text = labelToInsert;
+			itemPrice.text = gameObject.GetComponent<LabelManager>().GetLabel();
 			itemPrice.color = Color.red;
 			iconCoin.SetActive(false);
 		}

@@ -163,9 +163,7 @@ public class LabelManager : MonoBehaviour {
 
         language = PlayerPrefs.GetString("ks_language", "English");
         mls = new MultiLanguageSupport(path, language);
-        string value = mls.GetString(keyString);
-
-        return value;
+        return mls.GetString(keyString);
     }
 
     public string GetLabel()
@@ -184,8 +182,6 @@ public class LabelManager : MonoBehaviour {
 
         language = PlayerPrefs.GetString("ks_language", "English");
         mls = new MultiLanguageSupport(path, language);
-        string value = mls.GetString(keyString);
-
-        return value;
+        return mls.GetString(keyString);
     }
 }
