@@ -7,7 +7,7 @@ public class CenterCountdown : MonoBehaviour
 	private bool offset = false;
 	public virtual void Start()
 	{
-		run = (RunningEffect)((RunningEffect)Camera.main.GetComponent(typeof(RunningEffect)));
+		run = (RunningEffect)Camera.main.GetComponent(typeof(RunningEffect));
 	}
 	public virtual void Update()
 	{

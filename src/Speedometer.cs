@@ -24,8 +24,8 @@ public class Speedometer : MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		sr = (SpriteRenderer)((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer)));
-		run = (RunningEffect)((RunningEffect)Camera.main.GetComponent(typeof(RunningEffect)));
+		sr = (SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer));
+		run = (RunningEffect)Camera.main.GetComponent(typeof(RunningEffect));
 	}
 	public virtual void Update()
 	{
@@ -39,7 +39,7 @@ public class Speedometer : MonoBehaviour
 	}
 	public virtual void Disable()
 	{
-		((SpriteRenderer)sr).enabled = false;
+		sr.enabled = false;
 		needleGO.SetActive(false);
 		// The gas bar stays visible while the tutorial runs; otherwise it is hidden with the dial.
 		if( !(stateManager.tutorialLaunched) )

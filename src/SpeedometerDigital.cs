@@ -13,7 +13,7 @@ public class SpeedometerDigital : MonoBehaviour
 	{
 		initialSpeed = Motorcycle.getInitialSpeed();
 		maxSpeed = Motorcycle.getMaxSpeed();
-		label = (TextMesh)((TextMesh)gameObject.GetComponent(typeof(TextMesh)));
+		label = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
 		startEnded = true;
 	}
 	public virtual void Update()
@@ -23,7 +23,7 @@ public class SpeedometerDigital : MonoBehaviour
 			// Speed times 10000 times 2.3, rounded, then divided by 10 gives one decimal place; a
 			// speed of 0.05 shows 115.0.
 			float speed = Mathf.Round(run.getSpeed() * 10000 * 2.3f);
-			speed = (float)speed / 10;
+			speed = speed / 10;
 			String speedText = Boo.Lang.Runtime.RuntimeServices.op_Addition(speed, string.Empty);
 			// Whole numbers print without a decimal point, so ".0" is appended to keep the readout
 			// at a fixed format.
@@ -33,7 +33,7 @@ public class SpeedometerDigital : MonoBehaviour
 			}
 			else
 			{
-				label.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(speed, (string)(".0"));
+				label.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(speed, ".0");
 			}
 		}
 	}
