@@ -163,7 +163,7 @@ public class ObstaclesTimer : MonoBehaviour
 			int typeSituation = getTypeSituation(timeInterval);
 			UnityScript.Lang.Array yPositions = getYPositions((int)(idSituation), typeSituation);
 			{
-				for( int i = 0; i < (int)(run.getColumns()); ++i )
+				for( int i = 0; i < run.getColumns(); ++i )
 				{
 					GameObject obstacle = getObstacleGameObject(i);
 					if( !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(yPositions[i], Situations.INVALID) )
@@ -256,9 +256,9 @@ public class ObstaclesTimer : MonoBehaviour
 			// Spawn height grows with the current speed plus the spacing factor.
 			yPos *= run.getSpeed() + yDifference;
 		}
-		newObst = (GameObject)((GameObject)GameObject.Instantiate(obj, new Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(obstXPos[column]), yPos, -0.3f), Quaternion.identity));
+		newObst = (GameObject)GameObject.Instantiate(obj, new Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(obstXPos[column]), yPos, -0.3f), Quaternion.identity);
 		newObst.transform.rotation = obj.transform.rotation;
-		((MoveObstacle)((MoveObstacle)newObst.GetComponent(typeof(MoveObstacle)))).enableMovement();
+		((MoveObstacle)newObst.GetComponent(typeof(MoveObstacle))).enableMovement();
 		return newObst;
 	}
 	public virtual void refreshYDifference()
@@ -330,7 +330,7 @@ public class ObstaclesTimer : MonoBehaviour
 			break;
 		}
 		}
-		((MoveObstacle)((MoveObstacle)obstacle.GetComponent(typeof(MoveObstacle)))).SetObstSpeed(speedPerColumn[i]);
+		((MoveObstacle)obstacle.GetComponent(typeof(MoveObstacle))).SetObstSpeed(speedPerColumn[i]);
 		return obstacle;
 	}
 	public virtual void setUpXPositions()

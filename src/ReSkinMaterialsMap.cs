@@ -25,17 +25,17 @@ public class ReSkinMaterialsMap : MonoBehaviour
 				}
 			}
 		}
-		((MeshRenderer)((MeshRenderer)transform.Find("Environment").GetComponent(typeof(MeshRenderer)))).material = selectedMap.getEnvironment();
-		((MeshRenderer)((MeshRenderer)transform.Find("Ground").GetComponent(typeof(MeshRenderer)))).material = selectedMap.getGround();
-		((MeshRenderer)((MeshRenderer)transform.Find("GroundEffect").GetComponent(typeof(MeshRenderer)))).material = selectedMap.getGroundEffect();
-		((SpriteRenderer)((SpriteRenderer)transform.Find("StripeLeft").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getStripeLeft();
+		((MeshRenderer)transform.Find("Environment").GetComponent(typeof(MeshRenderer))).material = selectedMap.getEnvironment();
+		((MeshRenderer)transform.Find("Ground").GetComponent(typeof(MeshRenderer))).material = selectedMap.getGround();
+		((MeshRenderer)transform.Find("GroundEffect").GetComponent(typeof(MeshRenderer))).material = selectedMap.getGroundEffect();
+		((SpriteRenderer)transform.Find("StripeLeft").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getStripeLeft();
 		// Scale is fixed here rather than taken from the map, so every map's stripe sprites are
 		// shown at the same 2x4 size.
 		transform.Find("StripeLeft").localScale = new Vector3(2, 4, 1);
-		((SpriteRenderer)((SpriteRenderer)transform.Find("StripeRight").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getStripeRight();
+		((SpriteRenderer)transform.Find("StripeRight").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getStripeRight();
 		transform.Find("StripeRight").localScale = new Vector3(2, 4, 1);
-		((SpriteRenderer)((SpriteRenderer)transform.Find("Building0").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getBuilding0();
-		((SpriteRenderer)((SpriteRenderer)transform.Find("StartLine").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getStartLine();
+		((SpriteRenderer)transform.Find("Building0").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getBuilding0();
+		((SpriteRenderer)transform.Find("StartLine").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getStartLine();
 		// Assigns by index into objects tagged "Tree"; there must be at least as many tagged
 		// objects as map trees, and the tag search gives no set order.
 		Sprite[] trees = selectedMap.getTrees();
@@ -43,11 +43,11 @@ public class ReSkinMaterialsMap : MonoBehaviour
 		{
 			for( int i = 0; i < (trees.Length); ++i )
 			{
-				((SpriteRenderer)((SpriteRenderer)treeSprite[i].GetComponent(typeof(SpriteRenderer)))).sprite = trees[i];
+				((SpriteRenderer)treeSprite[i].GetComponent(typeof(SpriteRenderer))).sprite = trees[i];
 			}
 		}
-		((SpriteRenderer)((SpriteRenderer)GameObject.Find("Separator").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getSeparator();
-		((SpriteRenderer)((SpriteRenderer)GameObject.Find("StripeShader").GetComponent(typeof(SpriteRenderer)))).sprite = selectedMap.getStripeShader();
+		((SpriteRenderer)GameObject.Find("Separator").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getSeparator();
+		((SpriteRenderer)GameObject.Find("StripeShader").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getStripeShader();
 		ParticleSystem particleS = selectedMap.getParticleSystem();
 	}
 	public virtual void Update()
