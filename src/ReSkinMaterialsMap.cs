@@ -10,7 +10,7 @@ public class ReSkinMaterialsMap : MonoBehaviour
 	{
 		// The key falls back to "Maya" when no map has been stored; the name must match some map's
 		// getName() exactly (case-sensitive).
-		selected = PlayerPrefs.GetString("ks_itemselected_Map", "Maya");
+		selected = PlayerPrefs.GetString("ks_itemselected_Map", Constant.DEFAULT_MAP);
 		// Stays null if no entry in maps matches, and every getter call below then throws.
 		MapElements selectedMap = null;
 		{

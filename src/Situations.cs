@@ -11,8 +11,7 @@ using UnityRuntimeServices = UnityScript.Lang.UnityRuntimeServices;
 public class Situations : MonoBehaviour
 {
     /// <summary>
-    /// getMaxNumSituations returns the literal 2 instead of reading this constant, and every getter
-    /// handles ids 0 to 5, so changing the constant alone changes neither.
+    /// getMaxNumSituations returns this constant, while every getter handles ids 0 to 5.
     /// </summary>
     [NonSerialized] private const int maxNumSituations = 2;
 
@@ -28,7 +27,7 @@ public class Situations : MonoBehaviour
     /// </summary>
     [NonSerialized] public static readonly int RANDOM = -17;
 
-    public static int getMaxNumSituations() => 2;
+    public static int getMaxNumSituations() => maxNumSituations;
 
     /// <summary>
     /// Layouts for the start of a run. Slot 1 is always strongly negative (-22 to -28) and slot 3
