@@ -40,14 +40,14 @@ public class ChallengeValidation : MonoBehaviour
 
             // The difficulty is set from this challenge's reward before the validation is called,
             // so the check runs at that challenge's level.
-            System.Func<bool> v_validation = ch.getValidation();
+            System.Func<bool> validation = ch.getValidation();
             UnityRuntimeServices.Update(iterator, ch);
             ChallengesValidations.SetDifficulty(ch.reward);
             UnityRuntimeServices.Update(iterator, ch);
 
             // Each passed challenge starts a coroutine that selects its replacement; i counts the
             // passes but is never read.
-            if (v_validation())
+            if (validation())
             {
                 coinsSaved = true;
                 StartCoroutine_Auto(chList.SelectNewChallenge(ch.getFullId()));

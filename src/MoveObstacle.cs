@@ -160,12 +160,12 @@ public class MoveObstacle : MonoBehaviour {
 		// relative motion.
 		this.totalSpeed = -this.run.runningEffect(this.gameObject, 1.5f);
 		
-		int value = 1;
+		int speedMultiplier = 1;
 		
 		if(!this.wrongway) 
-			value = (int)this.run.getObstacleSpeedMultiplier();
+			speedMultiplier = (int)this.run.getObstacleSpeedMultiplier();
 			
-		float speed = this.obstSpeed * value;
+		float speed = this.obstSpeed * speedMultiplier;
 		float newPosY = this.transform.position.y + speed;
 		
 		Vector3 temp = this.transform.position;

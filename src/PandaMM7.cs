@@ -17,18 +17,18 @@ public class PandaMM7 : MonoBehaviour
 
     public virtual void Update()
     {
-        float t = transform.localPosition.y - initialPosition;
+        float offset = transform.localPosition.y - initialPosition;
         // The turn point is drawn again every frame between half of maxYMovement and all of it, so
         // the bob height varies. With maxYMovement = 2, it turns somewhere between 1 and 2 units,
         // and only while moving away from the start.
-        if (Mathf.Abs(t) > Random.Range(maxYMovement / 2, maxYMovement) && t * delta > 0)
+        if (Mathf.Abs(offset) > Random.Range(maxYMovement / 2, maxYMovement) && offset * delta > 0)
             delta *= -1;
         
         // The step is per frame, not per second, so the speed depends on frame rate. Delta starts
         // at 0 unless it is set, and then the object never moves.
-        float aux = transform.localPosition.y + delta;
+        float newY = transform.localPosition.y + delta;
         Vector3 v = transform.localPosition;
-        v.y = aux;
+        v.y = newY;
         transform.localPosition = v;
     }
 }
