@@ -126,16 +126,16 @@ public class Environment : MonoBehaviour {
 		return selectedTree;
 	}
 	
-	public virtual GameObject instantiateElement(GameObject obj, float zPos, string x, bool zRot) {
+	public virtual GameObject instantiateElement(GameObject prefab, float zPos, string xPlacement, bool zRot) {
 		GameObject newElem = null;
 	 	// The int overload is used here, so yPos is a whole number, and the maximum is exclusive.
 	 	float yPos = Random.Range(1, RunningEffect.getMaxYRandomValue());
 	 	float xPos = 0;
 	 	
-		if(x.Equals("randomX"))
+		if(xPlacement.Equals("randomX"))
 			xPos = Random.Range(-RunningEffect.getScreenHalfWidthUnits(), RunningEffect.getScreenHalfWidthUnits());
 		else {
-			if(x.Equals("edgesX")) {
+			if(xPlacement.Equals("edgesX")) {
 				// The int overload gives a value from 0 to 9, so values 0 to 5 (six of ten) place
 				// the tree on the left.
 				xPos = Random.Range(0, 10);
@@ -146,7 +146,7 @@ public class Environment : MonoBehaviour {
 			}
 		}
 		
-		newElem = (GameObject)Instantiate(obj, new Vector3(xPos, yPos, zPos), Quaternion.identity);
+		newElem = (GameObject)Instantiate(prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
 		
 		if(zRot)
 			newElem.transform.Rotate(0,0,Random.Range(0, 360));

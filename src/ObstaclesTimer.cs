@@ -246,7 +246,7 @@ public class ObstaclesTimer : MonoBehaviour
 		}
 		return result;
 	}
-	public virtual GameObject cloneObstacle( GameObject obj, int column, UnityScript.Lang.Array situation )
+	public virtual GameObject cloneObstacle( GameObject prefab, int column, UnityScript.Lang.Array situation )
 	{
 		GameObject newObst = null;
 		float yPos = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(situation[column]);
@@ -256,8 +256,8 @@ public class ObstaclesTimer : MonoBehaviour
 			// Spawn height grows with the current speed plus the spacing factor.
 			yPos *= run.getSpeed() + yDifference;
 		}
-		newObst = (GameObject)GameObject.Instantiate(obj, new Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(obstXPos[column]), yPos, -0.3f), Quaternion.identity);
-		newObst.transform.rotation = obj.transform.rotation;
+		newObst = (GameObject)GameObject.Instantiate(prefab, new Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(obstXPos[column]), yPos, -0.3f), Quaternion.identity);
+		newObst.transform.rotation = prefab.transform.rotation;
 		((MoveObstacle)newObst.GetComponent(typeof(MoveObstacle))).enableMovement();
 		return newObst;
 	}
