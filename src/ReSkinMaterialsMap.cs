@@ -39,11 +39,11 @@ public class ReSkinMaterialsMap : MonoBehaviour
 		// Assigns by index into objects tagged "Tree"; there must be at least as many tagged
 		// objects as map trees, and the tag search gives no set order.
 		Sprite[] trees = selectedMap.getTrees();
-		GameObject[] treeSprite = GameObject.FindGameObjectsWithTag("Tree");
+		GameObject[] treeObjects = GameObject.FindGameObjectsWithTag("Tree");
 		{
 			for( int i = 0; i < (trees.Length); ++i )
 			{
-				((SpriteRenderer)treeSprite[i].GetComponent(typeof(SpriteRenderer))).sprite = trees[i];
+				((SpriteRenderer)treeObjects[i].GetComponent(typeof(SpriteRenderer))).sprite = trees[i];
 			}
 		}
 		((SpriteRenderer)GameObject.Find("Separator").GetComponent(typeof(SpriteRenderer))).sprite = selectedMap.getSeparator();
