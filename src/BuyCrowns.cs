@@ -55,13 +55,14 @@ public class BuyCrowns : MonoBehaviour {
 			// from PlayerPrefs.
 			PlayerPrefs.SetInt(coinKeyString, coins);
 			PlayerPrefs.SetInt(keyString, lv);
-			foreach(CurrencyCount refresher in refreshers){
-				refresher.RefreshValues();
+			foreach(CurrencyCount CurrencyCount in refreshers){
+				CurrencyCount.RefreshValues();
 			}
 			EventDelegate.Execute(onPurchaseSuccess);
 		} else {
 			// With too few coins, the price label shows the localized error text in red.
-			itemPrice.text = gameObject.GetComponent<LabelManager> ().GetLabel ();
+			string str = gameObject.GetComponent<LabelManager> ().GetLabel ();
+			itemPrice.text = str;
 			itemPrice.color = Color.red;
 		}
 	}

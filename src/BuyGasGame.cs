@@ -29,7 +29,8 @@ public class BuyGasGame : MonoBehaviour {
 		} else {
 			// With too few coins nothing is deducted; the price label is swapped for localized
 			// text in red and the coin icon is hidden.
-			itemPrice.text = gameObject.GetComponent<LabelManager>().GetLabel();
+			string labelToInsert = gameObject.GetComponent<LabelManager>().GetLabel();
+			itemPrice.text = labelToInsert;
 			itemPrice.color = Color.red;
 			iconCoin.SetActive(false);
 		}
