@@ -132,7 +132,7 @@ public class FBCallerGame : FBCaller {
         // Without a stored best, 10 is compared and may be posted.
         float localScore = PlayerPrefs.GetFloat("ks_score_1", 10);
         // Posts only when the server has no score or a lower one.
-        bool updatePossible = GetScoreFromResponse(response, localScore);
+        bool updatePossible = ShouldPostScore(response, localScore);
 
         DebugGUI("\nONLY ONE PLAYER: Resultado del GET: " + response.Text);
         DebugGUI("\nMax Score Local:" + localScore.ToString() + "\nupdatePossible:" + updatePossible.ToString() + "\n");
@@ -204,7 +204,7 @@ public class FBCallerGame : FBCaller {
     /// 150 and local 150 return false. An empty data list returns true. A missing "data" key
     /// returns false.
     /// </summary>
-    public bool GetScoreFromResponse(FBResult response, float localScore)
+    public bool ShouldPostScore(FBResult response, float localScore)
     {
         DebugGUI("\nResultado del GET IND:" + response.Text);
         string jsonString = response.Text;

@@ -131,7 +131,7 @@ public class RaceShopTests : GameTest
 	{
 		Load(Scenes.Race);
 		var fb = Find<FBCallerGame>();
-		Func<string, bool> posts = json => fb.GetScoreFromResponse(new FBResult(json), 150f);
+		Func<string, bool> posts = json => fb.ShouldPostScore(new FBResult(json), 150f);
 
 		Assert.True(posts("{\"data\":[{\"score\":120}]}"));
 		Assert.False(posts("{\"data\":[{\"score\":150}]}"));
