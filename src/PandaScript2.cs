@@ -48,9 +48,9 @@ public class PandaScript2 : MonoBehaviour
 					// ten times faster.
 					if(transform.position.y <= (initialY + maxYDelta))
 					{
-						float ystep = transform.position.y + 0.02f;
+						float newY = transform.position.y + 0.02f;
 						
-						transform.position = new Vector3(transform.position.x, ystep, transform.position.z);
+						transform.position = new Vector3(transform.position.x, newY, transform.position.z);
 					}	
 				}
 				
@@ -58,9 +58,9 @@ public class PandaScript2 : MonoBehaviour
 				{
 					if(transform.position.y >= initialY)
 					{
-						float ystep = transform.position.y - .2f;
+						float newY = transform.position.y - .2f;
 						
-						transform.position = new Vector3(transform.position.x, ystep, transform.position.z);
+						transform.position = new Vector3(transform.position.x, newY, transform.position.z);
 					}	
 				}
 			}
