@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class ak : MonoBehaviour
+public class VisibilityToggle : MonoBehaviour
 {
     public bool visible;
     public TypeVC type;
