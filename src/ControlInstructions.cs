@@ -9,7 +9,6 @@ public class ControlInstructions : MonoBehaviour {
 	public bool hidePerformanceOnToggle;
 
 	public List<EventDelegate> onActivate;
-	static Dictionary<string,int> nb;
 	
 	/// <summary>
 	/// Callbacks run before the sprite toggles, so they see the sprite from before the click.

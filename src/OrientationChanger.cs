@@ -16,8 +16,6 @@ public class OrientationChanger : MonoBehaviour {
 	void Start () {
 	}
 
-	static private Dictionary<string, int> ne;
-
 	void OnClick(){
 		StartCoroutine ("PreventTimerToStop");
 	}

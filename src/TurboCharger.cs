@@ -123,7 +123,6 @@ public class TurboCharger : MonoBehaviour {
        
         state = 0;
         float timeHops = turboDuration / 10f;
-        int cont = 9;
         for (int i = 9; i >= 0 ; i--)
         {
             
