@@ -48,7 +48,7 @@ public class BuyGas : MonoBehaviour {
 	public void WhatsappFriendInvite(){
 		inviter.InviteWhatsAppFriends ();
 		// A WhatsApp invite adds four steps of 10 gas each, and the intent result is not checked.
-		for (int i=0; i < 4; i++) {
+		for (int i=0; i < Constant.GAS_BARS_WHATSAPP; i++) {
 			gas.IncreaseGasBar ();
 		}
 	}
@@ -68,7 +68,7 @@ public class BuyGas : MonoBehaviour {
 			PlayerPrefs.SetString ("ks_daily_invites", today + "+" + number);
 		}
 		// Five Facebook invites per day at most.
-		if (number < 5) {
+		if (number < Constant.MAX_DAILY_FRIEND_INVITES) {
 			inviter.InviteFacebookFriends();
 		} else {
 			StartCoroutine("MaxReached");

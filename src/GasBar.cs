@@ -16,7 +16,7 @@ public class GasBar : MonoBehaviour {
 	public void Awake()
 	{
 		// Writes the value back so the key exists from the first run.
-		actualValue = PlayerPrefs.GetFloat ("ks_gas", 100f);
+		actualValue = PlayerPrefs.GetFloat ("ks_gas", Constant.MAX_GAS_VALUE);
 		PlayerPrefs.SetFloat ("ks_gas", actualValue);
 		string lastSave = PlayerPrefs.GetString ("ks_gas_time", new System.DateTime (2014, 11, 14, 14, 0, 0) + "");
 		System.DateTime old = System.DateTime.Parse (lastSave);
@@ -36,11 +36,11 @@ public class GasBar : MonoBehaviour {
 	
 	void Start () {
 		minValue = 0f;
-		maxValue = 100f;
+		maxValue = Constant.MAX_GAS_VALUE;
 	}
 	
 	private void ChangeButtonImage(){
-		if (actualValue < 100) {
+		if (actualValue < Constant.MAX_GAS_VALUE) {
 			button.GetComponent<UIButton>().normalSprite = "add_gas";
 			button.GetComponent<UISprite>().spriteName = "add_gas";
 		} else {
@@ -66,7 +66,7 @@ public class GasBar : MonoBehaviour {
 	
 	public void IncreaseValue(float val){
 		// Only adds when below 100, so a value like 95 can go up to 105.
-		if (actualValue < 100) {
+		if (actualValue < Constant.MAX_GAS_VALUE) {
 			actualValue += val;
 		}
 		ChangeBarImage ();
@@ -75,7 +75,7 @@ public class GasBar : MonoBehaviour {
 	}
 
 	public void SetFullTank(){
-		actualValue = 100;
+		actualValue = Constant.MAX_GAS_VALUE;
 		ChangeBarImage ();
 		ChangeButtonImage ();
 		SaveValue ();

@@ -18,7 +18,7 @@ public class GasBarsController : MonoBehaviour {
 		numBars = 10;
 		// For example 95 gives (95*10)/100 = 9.5, truncated to 9 bars; bars needs at least 10
 		// entries.
-		int barsToPrint = (int)((actValue * numBars) / 100);
+		int barsToPrint = (int)((actValue * numBars) / Constant.MAX_GAS_VALUE);
 		ClearAllBars ();
 		for (int i = 0; i < barsToPrint; i++){
 			bars[i].spriteName = "gasbar_full";

@@ -18,7 +18,7 @@ public class GasTimer : MonoBehaviour {
 	void Start () {
 		// While the tank is not full, it makes up for the time spent away before starting the
 		// countdown.
-		if (gasBar.actualValue < 100) {
+		if (gasBar.actualValue < Constant.MAX_GAS_VALUE) {
 			string timeSaved = PlayerPrefs.GetString("ks_gas_time", "11/14/2014 2:00:00 PM");
 			if (!labelBelow.activeSelf) {
 				labelBelow.SetActive(true);
@@ -36,12 +36,12 @@ public class GasTimer : MonoBehaviour {
 	/// A game costs 10 gas; the refill clock starts only when a game begins with a full tank.
 	/// </summary>
 	public void StartGame(){
-		if (gasBar.actualValue == 100) {
-			gasBar.DecreaseValue(10);
+		if (gasBar.actualValue == Constant.MAX_GAS_VALUE) {
+			gasBar.DecreaseValue(Constant.DECREASE_GAS_DELTA);
 			PlayerPrefs.SetString("ks_gas_time",  System.DateTime.Now + "");
 			then = System.DateTime.Parse (PlayerPrefs.GetString("ks_gas_time",  System.DateTime.Now + ""));
-		} else if (gasBar.actualValue >= 10) {
-			gasBar.DecreaseValue(10);
+		} else if (gasBar.actualValue >= Constant.DECREASE_GAS_DELTA) {
+			gasBar.DecreaseValue(Constant.DECREASE_GAS_DELTA);
 		}
 	}
 
@@ -49,12 +49,12 @@ public class GasTimer : MonoBehaviour {
 		while (true) {
 			System.DateTime now = System.DateTime.Now;
 			double diff = now.Subtract (then).TotalMinutes;
-			if (diff > 5) {
+			if (diff > Constant.MINUTES_TO_REFILL) {
 				IncreaseGasBar();
 				break;
 			}
 			// For example 2.25 minutes gone leaves 2.75, shown as "2:45".
-			float minWDecimals = 5.0f - float.Parse(now.Subtract (then).TotalMinutes+"");
+			float minWDecimals = Constant.MINUTES_TO_REFILL - float.Parse(now.Subtract (then).TotalMinutes+"");
 			float enteros = Mathf.Floor(minWDecimals);
 			float decimales = minWDecimals - enteros;
 			float segundos = Mathf.Floor (decimales*60);
@@ -69,10 +69,10 @@ public class GasTimer : MonoBehaviour {
 		bool hitMax = false;
 		bool isDiff = false;
 		// Adds one step for every full 5 minutes missed and stops once the tank is full.
-		while (diff > 5) {
+		while (diff > Constant.MINUTES_TO_REFILL) {
 			hitMax = IncreaseGasBar(false);
 			isDiff = true;
-			diff = diff - 5;
+			diff = diff - Constant.MINUTES_TO_REFILL;
 			if (hitMax){ break; }
 		}
 		// After catch-up the clock restarts from now less the leftover part of a 5-minute period,
@@ -100,7 +100,7 @@ public class GasTimer : MonoBehaviour {
 		bool full = false;
 		gasBar.IncreaseValue(10);
 		// The exact comparison to 100 only matches when the steps land on 100.
-		if (gasBar.actualValue == 100) {
+		if (gasBar.actualValue == Constant.MAX_GAS_VALUE) {
 			full = true;
 		} else {
 			full = false;
@@ -114,7 +114,7 @@ public class GasTimer : MonoBehaviour {
 		// Stops the running countdown so two never run at once.
 		StopCoroutine("UpdateLabel");
 		gasBar.IncreaseValue (10);
-		if (gasBar.actualValue == 100) {
+		if (gasBar.actualValue == Constant.MAX_GAS_VALUE) {
 			label.text = "";
 			if (labelBelow.activeSelf) {
 				labelBelow.SetActive(false);
@@ -131,7 +131,7 @@ public class GasTimer : MonoBehaviour {
 	}
 
 	public bool IsTankFull(){
-		return !(gasBar.actualValue < 100);
+		return !(gasBar.actualValue < Constant.MAX_GAS_VALUE);
 	}
 
 	public void SetFullTank(){

@@ -23,7 +23,7 @@ public class GasTimerGame : MonoBehaviour
 	void Start () 
 	{
 		// A tank below 100 catches up on the refills earned while away, then starts the countdown.
-		if(gasBar.actualValue < 100)
+		if(gasBar.actualValue < Constant.MAX_GAS_VALUE)
 		{
 			string tisofar = PlayerPrefs.GetString ("ks_gas_time", "11/14/2014 2:00:00 PM");
 			then = DateTime.Parse (tisofar);
@@ -52,7 +52,7 @@ public class GasTimerGame : MonoBehaviour
 			
 			// Once 5 minutes are up, one refill is added and IncreaseGasBar() starts a fresh
 			// countdown if the tank is still below 100.
-			if(diff > 5) //real value: > 5
+			if(diff > Constant.MINUTES_TO_REFILL) //real value: > 5
 			{
 				IncreaseGasBar();
 				break;
@@ -60,7 +60,7 @@ public class GasTimerGame : MonoBehaviour
 			
 			
 			// Remaining time as minutes and seconds. Example: 3.25 minutes left shows "3:15".
-			float minWDecimals = 5 - float.Parse("" + now.Subtract(then).TotalMinutes);
+			float minWDecimals = Constant.MINUTES_TO_REFILL - float.Parse("" + now.Subtract(then).TotalMinutes);
 			float enteros = Mathf.Floor(minWDecimals);
 			float decimales = minWDecimals - enteros;
 			float segundos = Mathf.Floor((decimales * 60));
@@ -84,7 +84,7 @@ public class GasTimerGame : MonoBehaviour
 		DateTime now = DateTime.Now;
 		double diff = now.Subtract(then).TotalMinutes;
 
-		if(diff > 5) //real value > 5
+		if(diff > Constant.MINUTES_TO_REFILL) //real value > 5
 		{
 			SetFullTank();
 		}
@@ -97,11 +97,11 @@ public class GasTimerGame : MonoBehaviour
 		bool detener = false;
 		bool lapse = false;
 		// Each whole 5-minute step adds 10 fuel; it stops early when the tank reaches 100.
-		while(diff > 5)
+		while(diff > Constant.MINUTES_TO_REFILL)
 		{
 			detener = IncreaseGasBar (false);
 			lapse = true;
-			diff = diff - 5;
+			diff = diff - Constant.MINUTES_TO_REFILL;
 			if(detener){break;}
 		}
 		
@@ -127,7 +127,7 @@ public class GasTimerGame : MonoBehaviour
 	{
 		bool tankFull = false;
 		gasBar.IncreaseValue(10f);
-		if(gasBar.actualValue == 100)
+		if(gasBar.actualValue == Constant.MAX_GAS_VALUE)
 		{
 			tankFull = true;
 		}
@@ -144,7 +144,7 @@ public class GasTimerGame : MonoBehaviour
 		bool tankFull = false;
 		StopCoroutine ("UpdateLabel");
 		gasBar.IncreaseValue(10f);
-		if(gasBar.actualValue < 100)
+		if(gasBar.actualValue < Constant.MAX_GAS_VALUE)
 		{
 			
 			PlayerPrefs.SetString ("ks_gas_time", DateTime.Now + "");
@@ -163,7 +163,7 @@ public class GasTimerGame : MonoBehaviour
 
 	public bool IsTankFull()
 	{
-		return gasBar.actualValue < 100 ? false : true;
+		return gasBar.actualValue < Constant.MAX_GAS_VALUE ? false : true;
 	}
 	
 	public void SetFullTank()
