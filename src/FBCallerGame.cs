@@ -163,7 +163,7 @@ public class FBCallerGame : FBCaller {
 
         string consoleLog = string.Empty;
         // With the default "Maya", the label key is "ks_Maya" and the picture file is "Maya.png".
-        string selectedMap = PlayerPrefs.GetString("ks_itemselected_Map", "Maya");
+        string selectedMap = PlayerPrefs.GetString("ks_itemselected_Map", Constant.DEFAULT_MAP);
         string mapName = labelManager.GetLabel("ks_"+selectedMap);
         string urlPic = labelManager.GetLabel("game_url_picture") + selectedMap + ".png";
 

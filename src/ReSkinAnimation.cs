@@ -21,7 +21,7 @@ public class ReSkinAnimation : MonoBehaviour {
     void Start () {
 
         // Get Current Selection
-		head = PlayerPrefs.GetString("ks_itemselected_Head","Default");
+		head = PlayerPrefs.GetString("ks_itemselected_Head",Constant.DEFAULT_HEAD);
 
         // In the tutorial the skin is fixed: head "Default", body "Harley", moto "Default",
         // whatever the saved selection is.
@@ -35,14 +35,14 @@ public class ReSkinAnimation : MonoBehaviour {
             }
             else
             {
-				body = PlayerPrefs.GetString("ks_itemselected_Body","Default");
-				moto = PlayerPrefs.GetString("ks_itemselected_Moto","Default");
+				body = PlayerPrefs.GetString("ks_itemselected_Body",Constant.DEFAULT_BODY);
+				moto = PlayerPrefs.GetString("ks_itemselected_Moto",Constant.DEFAULT_MOTO);
             }
         }
         else
         {
-			body = PlayerPrefs.GetString("ks_itemselected_Body","Default");
-			moto = PlayerPrefs.GetString("ks_itemselected_Moto","Default");
+			body = PlayerPrefs.GetString("ks_itemselected_Body",Constant.DEFAULT_BODY);
+			moto = PlayerPrefs.GetString("ks_itemselected_Moto",Constant.DEFAULT_MOTO);
         }
 
         initialize();
